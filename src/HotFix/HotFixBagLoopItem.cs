@@ -29,6 +29,7 @@ namespace HotFix
         public int nSN;
         public int nNum;
         public string sIconPath;
+        private BagItemData m_aItemData;
 
         public void SetData(string sKuangPath,string sIconPath,int nNum,bool bNew)
         {
@@ -67,6 +68,7 @@ namespace HotFix
         {
             OnItem_ButtonClickEvent?.Invoke(nSN);
             Singleton<GameData>.Instance.SetItemSaveDataNotNewByItemSN(nSN);
+            m_aItemData.bNew = false;
             m_aItem_New.SetActive(false);
         }
         public HotFixBagLoopItem(Transform aTrans) : base(aTrans)
@@ -78,6 +80,7 @@ namespace HotFix
         {
             // a must be a BagItemData; any other type gives null and throws on the next line.
             BagItemData itemData = a as BagItemData;
+            m_aItemData = itemData;
             this.nSN = itemData.nSN;
             this.sIconPath = itemData.sIconPath;
             this.nNum = itemData.nNum;

@@ -91,7 +91,8 @@ namespace HotFix
 
                 GameObject aObj = Singleton<ResouceLoadManager>.Instance.LoadObj(strPath);
                 aObj.transform.SetParent(m_Content, false);
-                var aRewardItem = aObj.GetComponent<CommoneRewardItem>();
+                var aRewardItem = new HotFixCommoneRewardItem(aObj.transform);
+                ltCommoneRewardItem.Add(aRewardItem);
                 var aItemData = Singleton<GameRunTimeData>.Instance.GetDesignDataBaseBySN<ItemData>(T_DesignData.E_Data_Item, lt[i].nSN);
                 aRewardItem.SetData(aItemData.m_strItemName, lt[i].nNum);
             }

@@ -121,11 +121,11 @@ namespace HotFix
                 }
 
 
-                aHotFixHeng.SetData(string.Format("<color=golden>首次通关奖励</color>"), lt, ltNum);
+                aHotFixHeng.SetData(string.Format("<color=#FFD700>首次通关奖励</color>"), lt, ltNum);
                 m_ltHotFixHeng.Add(aHotFixHeng);
             }
 
-            if (chuangGuanLvData.ltModularSN != null)
+            if (chuangGuanLvData.ltModularStr != null)
             {
                 var aHotFixShu = new HotFixShu(Singleton<ResouceLoadManager>.Instance.LoadObj(sShuPath, m_aContent.transform).transform);
                 aHotFixShu.SetData("首次通关解锁模块", chuangGuanLvData.ltModularStr);

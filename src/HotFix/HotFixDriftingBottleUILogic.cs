@@ -242,15 +242,8 @@ namespace HotFix
         /// <param name="cmd">Cmd.</param>
         private void GetDriftingBottleReward(HotFixIEngineCommandData cmd)
         {
-            // The reward map comes from the reply's reward SN, and each item is granted before the
-            // reward view opens.
+            // The reward view grants the reward of the reply's reward SN.
             Cmd_RequestDriftingBottleRewardTest aCommand = cmd as Cmd_RequestDriftingBottleRewardTest;
-            Dictionary<int, int> value = new Dictionary<int, int>();
-            value = MyTools.GetRandomRewareData(aCommand.nRe);
-            foreach (int key in value.Keys)
-            {
-                Singleton<GameData>.Instance.AddItem(key, value[key]);
-            }
             //打开领取奖励界面
             m_aHotFixRewardUILogic.nRewardSN = aCommand.nRe;
             m_aHotFixRewardUILogic.Open();

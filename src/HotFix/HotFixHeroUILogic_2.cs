@@ -19,6 +19,7 @@ namespace HotFix
         private bool bGold;
         private float fNeedItem;
         private float fNeedGold;
+        private int nNeedItemSN;
         public HotFixHeroStoryUI m_aHotFixHeroStoryUI;
         public List<GameObject> ltHeroAttItem = new List<GameObject>();
         public List<GameObject> ltHeroTalent = new List<GameObject>();
@@ -95,7 +96,7 @@ namespace HotFix
 
         private void OnCurHero_ButtonShengJiClick()
         {
-            OnGroupBtn_ShengJiClickEvent(aHeroData.m_nSN, bItem, bGold, fNeedItem, fNeedGold);
+            OnGroupBtn_ShengJiClickEvent(nNeedItemSN, bItem, bGold, fNeedItem, fNeedGold);
         }
 
         private void OnToggle_StoryValueChanged(bool arg0)
@@ -171,6 +172,7 @@ namespace HotFix
             // Slot 1 of the material list is the fragment item and its count, and slot 0 is the
             // gold cost. The code below depends on this order.
             int nItemSN = aMaterial[1].m_nKey;
+            nNeedItemSN = nItemSN;
             var aData = Singleton<GameData>.Instance.GetItemSaveData(nItemSN);
             int nNum = 0;
             if (aData != null)
@@ -471,8 +473,7 @@ namespace HotFix
             if (arg1 && arg2)
             {
                 // Level, items and gold change together, and only when both flags were true when
-                // they were cached. Here sn is passed as the item to deduct, while the level goes
-                // to m_nCurSN.
+                // they were cached. sn is the fragment item to deduct; the level goes to m_nCurSN.
                 Singleton<GameData>.Instance.AddHeroLvUp(m_nCurSN, 1);
                 Singleton<GameData>.Instance.SubItem(sn, (int)item);
                 Singleton<GameData>.Instance.SubGoldNum((int)gold);
@@ -487,6 +488,7 @@ namespace HotFix
                 InitCurShowHeroCardData();
                 SetLoopScrollData(m_ltCurShowHeroCardData, true);
                 InitRightData();
+                m_nCurSN = m_ltCurShowHeroCardData[0].nSN;
             }
             else
             {
@@ -522,6 +524,7 @@ namespace HotFix
             }
             m_nCurSN = sn;
             m_aCurSelectHeroItem = aItem;
+            m_aCurSelectHeroItem.m_aHero_GroupBtn.SetActive(true);
             SetRightData();
             SetCurSelectHeroItemData();
         }
@@ -537,10 +540,6 @@ namespace HotFix
             }
         }
 
-        /// <summary>
-        /// Unlike InitRightData, this does not refresh the next-level bonus, so that text keeps
-        /// whatever was last shown.
-        /// </summary>
         private void SetRightData()
         {
             DesignPlayerPawnData aHeroData = Singleton<GameRunTimeData>.Instance.m_aAllHeroData[m_nCurSN];
@@ -550,6 +549,7 @@ namespace HotFix
             SetHeroUp(aHeroData);
             SetAttributeData(aHeroData);
             SetTalentData(aHeroData);
+            SetNextLvUpData(aHeroData);
         }
 
         /// <summary>

@@ -42,12 +42,15 @@ namespace HotFix
         }
         #endregion
         /// <summary>
-        /// nSN must already be set, which ScrollCellContent does first. Monster items are added
-        /// without clearing earlier ones, so each call appends to m_aGuaiWu_Content.
+        /// nSN must already be set, which ScrollCellContent does first. The monster rows of an
+        /// earlier fill are removed first.
         /// </summary>
         public void SetData(int nShiJie,int nCeng)
         {
             this.nShiJie = nShiJie;
+            foreach (var aItem in m_ltHotFixGuaiWuItem)
+                Singleton<ResouceLoadManager>.Instance.DestroyObj(aItem.m_aObj);
+            m_ltHotFixGuaiWuItem.Clear();
 
             m_aItem_TextShiJie.text = string.Format("第{0}世界", nShiJie);
             m_aItem_TextCeng.text = string.Format("第{0}层", nCeng);

@@ -228,6 +228,7 @@ namespace HotFix
         /// </summary>
         private void TiaoZhuanKaiBaoUIEvent()
         {
+            m_aHotFixBaoxiangUILogic.Open();
             Singleton<UIManager>.Instance.OpenMessageBoxOne("真要试试开包吗？");
         }
 
@@ -427,6 +428,9 @@ namespace HotFix
         protected override void RemoveListener()
         {
             base.RemoveListener();
+            HotFixSingleton<RedManager>.Instance.RemoveRedPointNodeCallBack(RedConstant.redTask);
+            HotFixSingleton<RedManager>.Instance.RemoveRedPointNodeCallBack(RedConstant.redSkill);
+            HotFixSingleton<RedManager>.Instance.RemoveRedPointNodeCallBack(RedConstant.redHero);
         }
 
         /// <summary>
@@ -512,6 +516,9 @@ namespace HotFix
         public override void OnUIOpen()
         {
             base.OnUIOpen();
+            HotFixSingleton<RedManager>.Instance.SetRedPointNodeCallBack(RedConstant.redTask, RedTaskFunc);
+            HotFixSingleton<RedManager>.Instance.SetRedPointNodeCallBack(RedConstant.redSkill, RedSkillFunc);
+            HotFixSingleton<RedManager>.Instance.SetRedPointNodeCallBack(RedConstant.redHero, RedHeroFunc);
             HotFixSingleton<RedManager>.Instance.InitRedSystem();
             Singleton<TempleManager>.Instance.CheckAndUnlockAllCanUnlockTemple();
         }

@@ -169,11 +169,11 @@ namespace HotFix
         public void AddNetMessageCallFun()
         {
             AddHandleMessage((int)Proto.HotFix.HotFixCmdEnum.PlayerLoginS2C, OnHandleLoginMsg);
-            AddHandleMessage((int)Proto.HotFix.HotFixCmdEnum.PlayerInitSkillInfo, OnHandleLoginInitSkillMsg);
-            AddHandleMessage((int)Proto.HotFix.HotFixCmdEnum.PlayerInitHeroInfo, OnHandleLoginInitHeroMsg);
-            AddHandleMessage((int)Proto.HotFix.HotFixCmdEnum.PlayerInitItemInfo, OnHandleLoginInitItemMsg);
-            AddHandleMessage((int)Proto.HotFix.HotFixCmdEnum.PlayerInitChuangguanInfo, OnHandleLoginInitChuanguanMsg);
-            AddHandleMessage((int)Proto.HotFix.HotFixCmdEnum.PlayerInitFinish, OnHandleLoginInitFinish);
+            AddHandleMessage((int)Proto.HotFix.HotFixCmdEnum.PlayerLoginInitSkillS2C, OnHandleLoginInitSkillMsg);
+            AddHandleMessage((int)Proto.HotFix.HotFixCmdEnum.PlayerLoginInitHeroS2C, OnHandleLoginInitHeroMsg);
+            AddHandleMessage((int)Proto.HotFix.HotFixCmdEnum.PlayerLoginInitItemS2C, OnHandleLoginInitItemMsg);
+            AddHandleMessage((int)Proto.HotFix.HotFixCmdEnum.PlayerLoginInitChuanGuanS2C, OnHandleLoginInitChuanguanMsg);
+            AddHandleMessage((int)Proto.HotFix.HotFixCmdEnum.PlayerLoginInitFinishS2C, OnHandleLoginInitFinish);
 
             AddHandleMessage((int)Proto.HotFix.HotFixCmdEnum.ItemUpdateS2C, OnHandleUpdataItem);
             AddHandleMessage((int)Proto.HotFix.HotFixCmdEnum.SkillUpdateS2C, OnHandleUpdataSkill);
@@ -182,11 +182,11 @@ namespace HotFix
         public void RemoveNetMessageCallFun()
         {
             RemoveHandleMessage((int)Proto.HotFix.HotFixCmdEnum.PlayerLoginS2C, OnHandleLoginMsg);
-            RemoveHandleMessage((int)Proto.HotFix.HotFixCmdEnum.PlayerInitSkillInfo, OnHandleLoginInitSkillMsg);
-            RemoveHandleMessage((int)Proto.HotFix.HotFixCmdEnum.PlayerInitHeroInfo, OnHandleLoginInitHeroMsg);
-            RemoveHandleMessage((int)Proto.HotFix.HotFixCmdEnum.PlayerInitItemInfo, OnHandleLoginInitItemMsg);
-            RemoveHandleMessage((int)Proto.HotFix.HotFixCmdEnum.PlayerInitChuangguanInfo, OnHandleLoginInitChuanguanMsg);
-            RemoveHandleMessage((int)Proto.HotFix.HotFixCmdEnum.PlayerInitFinish, OnHandleLoginInitFinish);
+            RemoveHandleMessage((int)Proto.HotFix.HotFixCmdEnum.PlayerLoginInitSkillS2C, OnHandleLoginInitSkillMsg);
+            RemoveHandleMessage((int)Proto.HotFix.HotFixCmdEnum.PlayerLoginInitHeroS2C, OnHandleLoginInitHeroMsg);
+            RemoveHandleMessage((int)Proto.HotFix.HotFixCmdEnum.PlayerLoginInitItemS2C, OnHandleLoginInitItemMsg);
+            RemoveHandleMessage((int)Proto.HotFix.HotFixCmdEnum.PlayerLoginInitChuanGuanS2C, OnHandleLoginInitChuanguanMsg);
+            RemoveHandleMessage((int)Proto.HotFix.HotFixCmdEnum.PlayerLoginInitFinishS2C, OnHandleLoginInitFinish);
             RemoveHandleMessage((int)Proto.HotFix.HotFixCmdEnum.ItemUpdateS2C, OnHandleUpdataItem);
             RemoveHandleMessage((int)Proto.HotFix.HotFixCmdEnum.SkillUpdateS2C, OnHandleUpdataSkill);
         }

@@ -85,12 +85,12 @@ namespace HotFix
 
 		    if (cmdCs.nState == 0)
 		    {
-			    HotFixSingleton<HotFixLogicManager>.Instance.ChangeToSceneByType(HotFixT_LogicSceneType.E_MainGame);
+			    HotFixSingleton<HotFixLogicManager>.Instance.ChangeToSceneByType((int)HotFixT_LogicSceneType.E_Main);
 		    }
 		    else
 		    {
 			    //登录失败
-			    HotFixSingleton<HotFixLogicManager>.Instance.ChangeToSceneByType(HotFixT_LogicSceneType.E_MainGame);
+			    HotFixSingleton<HotFixLogicManager>.Instance.ChangeToSceneByType((int)HotFixT_LogicSceneType.E_Main);
 		    }
      
 	    }
@@ -285,7 +285,7 @@ namespace HotFix
             }
             else
             {
-                HotFixSingleton<HotFixLogicManager>.Instance.ChangeToSceneByType(HotFixT_LogicSceneType.E_MainGame);
+                HotFixSingleton<HotFixLogicManager>.Instance.ChangeToSceneByType((int)HotFixT_LogicSceneType.E_Main);
             }
         }
 

@@ -70,7 +70,7 @@ namespace HotFix
             // Tick without a null check.
             m_aHotFixClientToNet = new HotFixClientToNet();
             m_aHotFixClientToNet.AddListener();
-            HotFixSingleton<HotFixLogicManager>.Instance.ChangeToSceneByType((int)E_SceneType.E_SceneType_Login);
+            HotFixSingleton<HotFixLogicManager>.Instance.ChangeToSceneByType((int)HotFixT_LogicSceneType.E_Login);
 
         }
 

@@ -165,8 +165,9 @@ namespace HotFix
                 }
             }
             // Breakthrough replaces upgrade only when the level equals the cap at index i and the
-            // skill's breakthrough level is exactly i. The method never re-shows the upgrade
-            // button or hides breakthrough, so a reused card keeps the earlier state.
+            // skill's breakthrough level is exactly i.
+            m_aButtonGroup_ShengJi.gameObject.SetActive(true);
+            m_aButtonGroup_TuPo.gameObject.SetActive(false);
             for (int i = 0; i < Singleton<GameRunTimeData>.Instance.m_aConfigSkillHeroData.NeedBreakSkillLv.Count; i++)
             {
                 if (nLv == Singleton<GameRunTimeData>.Instance.m_aConfigSkillHeroData.NeedBreakSkillLv[i]&& i == Singleton<GameData>.Instance.GetSkillBreakLvBySN(m_nSN))

@@ -995,8 +995,9 @@ namespace HotFix
         /// </summary>
         private void OnShengJiClickEvent(SkillData a)
         {
+            int nLv = Singleton<GameData>.Instance.GetSkillLvBySN(a.m_nSN);
             DesignWordLvData m_aCurDesignWordLvData = Singleton<GameRunTimeData>.Instance.GetCurDesignWordLv();
-            if (Singleton<GameData>.Instance.GetSkillLvBySN(m_aCurSelectSkill.m_nSN) >= m_aCurDesignWordLvData.nSkillMaxLv)
+            if (Singleton<GameData>.Instance.GetSkillLvBySN(a.m_nSN) >= m_aCurDesignWordLvData.nSkillMaxLv)
             {
                 Singleton<UIManager>.Instance.OpenMessageBoxOne("侬晓得世界等级是什么伐？不晓得就去点点首页的左上角好伐？");
                 return;
@@ -1009,20 +1010,20 @@ namespace HotFix
             switch (a.m_eQuality)
             {
                 case T_Quality.E_Quality_Pu:
-                    nNeedGold = Singleton<GameRunTimeData>.Instance.m_aConfigSkillHeroData.ltQua1PuTongSkillLvUpCardNumAndGold[m_aCurSelectSkill.nLv - 1].m_nValue;
-                    nNeedCard = Singleton<GameRunTimeData>.Instance.m_aConfigSkillHeroData.ltQua1PuTongSkillLvUpCardNumAndGold[m_aCurSelectSkill.nLv - 1].m_nKey;
+                    nNeedGold = Singleton<GameRunTimeData>.Instance.m_aConfigSkillHeroData.ltQua1PuTongSkillLvUpCardNumAndGold[nLv - 1].m_nValue;
+                    nNeedCard = Singleton<GameRunTimeData>.Instance.m_aConfigSkillHeroData.ltQua1PuTongSkillLvUpCardNumAndGold[nLv - 1].m_nKey;
                     break;
                 case T_Quality.E_Quality_Xi:
-                    nNeedGold = Singleton<GameRunTimeData>.Instance.m_aConfigSkillHeroData.ltQua1XiYouSkillLvUpCardNumAndGold[m_aCurSelectSkill.nLv - 1].m_nValue;
-                    nNeedCard = Singleton<GameRunTimeData>.Instance.m_aConfigSkillHeroData.ltQua1XiYouSkillLvUpCardNumAndGold[m_aCurSelectSkill.nLv - 1].m_nKey;
+                    nNeedGold = Singleton<GameRunTimeData>.Instance.m_aConfigSkillHeroData.ltQua1XiYouSkillLvUpCardNumAndGold[nLv - 1].m_nValue;
+                    nNeedCard = Singleton<GameRunTimeData>.Instance.m_aConfigSkillHeroData.ltQua1XiYouSkillLvUpCardNumAndGold[nLv - 1].m_nKey;
                     break;
                 case T_Quality.E_Quality_Shi:
-                    nNeedGold = Singleton<GameRunTimeData>.Instance.m_aConfigSkillHeroData.ltQua1ShiShiSkillLvUpCardNumAndGold[m_aCurSelectSkill.nLv - 1].m_nValue;
-                    nNeedCard = Singleton<GameRunTimeData>.Instance.m_aConfigSkillHeroData.ltQua1ShiShiSkillLvUpCardNumAndGold[m_aCurSelectSkill.nLv - 1].m_nKey;
+                    nNeedGold = Singleton<GameRunTimeData>.Instance.m_aConfigSkillHeroData.ltQua1ShiShiSkillLvUpCardNumAndGold[nLv - 1].m_nValue;
+                    nNeedCard = Singleton<GameRunTimeData>.Instance.m_aConfigSkillHeroData.ltQua1ShiShiSkillLvUpCardNumAndGold[nLv - 1].m_nKey;
                     break;
                 case T_Quality.E_Quality_Chuan:
-                    nNeedGold = Singleton<GameRunTimeData>.Instance.m_aConfigSkillHeroData.ltQua1ChuanShuoSkillLvUpCardNumAndGold[m_aCurSelectSkill.nLv - 1].m_nValue;
-                    nNeedCard = Singleton<GameRunTimeData>.Instance.m_aConfigSkillHeroData.ltQua1ChuanShuoSkillLvUpCardNumAndGold[m_aCurSelectSkill.nLv - 1].m_nKey;
+                    nNeedGold = Singleton<GameRunTimeData>.Instance.m_aConfigSkillHeroData.ltQua1ChuanShuoSkillLvUpCardNumAndGold[nLv - 1].m_nValue;
+                    nNeedCard = Singleton<GameRunTimeData>.Instance.m_aConfigSkillHeroData.ltQua1ChuanShuoSkillLvUpCardNumAndGold[nLv - 1].m_nKey;
                     break;
                 default:
                     break;
@@ -1031,7 +1032,7 @@ namespace HotFix
             // save never records a partial upgrade.
             if (Singleton<GameData>.Instance.GetSkillCardNumBySN(a.m_nSN) >= nNeedCard && Singleton<GameData>.Instance.GoldNum >= nNeedGold)
             {
-                Singleton<GameData>.Instance.AddSkillLvUp(a.m_nSN, m_aCurSelectSkill.nLv);
+                Singleton<GameData>.Instance.AddSkillLvUp(a.m_nSN, nLv);
                 Singleton<GameData>.Instance.SubSkillCardNumBySn(a.m_nSN, (int)nNeedCard);
                 Singleton<GameData>.Instance.SubGoldNum((int)nNeedGold);
                 Singleton<GameData>.Instance.SavePlayerData(true);
@@ -1064,6 +1065,7 @@ namespace HotFix
             m_aCurSelectSkill = obj;
             m_aCurSelectSkill.m_aSkillCard_SelectImage.transform.localPosition = new Vector3(3.3f, -57.0f, 0.0f);
             m_aCurSelectSkill.m_aSkillCard_SelectImage.transform.SetAsLastSibling();
+            m_aCurSelectSkill.m_aSkillCard_SelectImage.SetActive(true);
             SkillData m_aSkillData = Singleton<GameRunTimeData>.Instance.GetSkillDataBySN(m_aCurSelectSkill.m_nSN);
 
             SetCurSkill_ButtonShangZhenInteractable();
@@ -1073,28 +1075,18 @@ namespace HotFix
 
 
         /// <summary>
-        /// Defaults to the first shown card, then overrides with the selection if there is one. The
-        /// first shown card is read even when a selection exists, so an empty filtered list throws
-        /// here.
+        /// The selected card's slots, or the first shown card's when nothing is selected.
         /// </summary>
         private void SetTianFuData()
         {
-
-
-            SkillData m_aSkillData = Singleton<GameRunTimeData>.Instance.GetSkillDataBySN(m_ltCurShowSkillCardData[0].nSN);
+            int nSN = m_aCurSelectSkill != null ? m_aCurSelectSkill.m_nSN : m_ltCurShowSkillCardData[0].nSN;
+            SkillData m_aSkillData = Singleton<GameRunTimeData>.Instance.GetSkillDataBySN(nSN);
 
             T_Random_SkillType aSkillType = m_aSkillData.ltRandom_SkillType[0];
-            int nScilltBreakLv = Singleton<GameData>.Instance.GetSkillBreakLvBySN(m_ltCurShowSkillCardData[0].nSN);
-            List<SubTalentData> ltlls = Singleton<GameData>.Instance.GetTalentDataBySkillSN(m_ltCurShowSkillCardData[0].nSN);
-            int nnum = Singleton<GameData>.Instance.GetCurrentSoltNumBySN_AND_BreakLv(m_ltCurShowSkillCardData[0].nSN, nScilltBreakLv);
+            int nScilltBreakLv = Singleton<GameData>.Instance.GetSkillBreakLvBySN(nSN);
+            List<SubTalentData> ltlls = Singleton<GameData>.Instance.GetTalentDataBySkillSN(nSN);
+            int nnum = Singleton<GameData>.Instance.GetCurrentSoltNumBySN_AND_BreakLv(nSN, nScilltBreakLv);
 
-            if (m_aCurSelectSkill != null)
-            {
-                aSkillType = Singleton<GameRunTimeData>.Instance.GetSkillDataBySN(m_aCurSelectSkill.m_nSN).ltRandom_SkillType[0];
-                nScilltBreakLv = Singleton<GameData>.Instance.GetSkillBreakLvBySN(m_aCurSelectSkill.m_nSN);
-                ltlls = Singleton<GameData>.Instance.GetTalentDataBySkillSN(m_aCurSelectSkill.m_nSN);
-                nnum = Singleton<GameData>.Instance.GetCurrentSoltNumBySN_AND_BreakLv(m_aCurSelectSkill.m_nSN, nScilltBreakLv);
-            }
             foreach (var item in m_lHotFixCurSkillTianFuItem)
             {
                 Singleton<ResouceLoadManager>.Instance.DestroyObj(item.m_aObj);
@@ -1120,7 +1112,7 @@ namespace HotFix
                     T_Quality eQuality = m_aTalentData.eQuality;
                     string aAoCaoPath = GetAoCaoPath(aSkillType, eQuality);
                     string aBaoShiPath = GetBaoShiPath(aSkillType, eQuality);
-                    aHotFixCurSkillTianFuItem.SetData(aAoCaoPath, aBaoShiPath, m_aTalentData.strShowName, m_aTalentData.m_nSN, m_ltCurShowSkillCardData[0].nSN);
+                    aHotFixCurSkillTianFuItem.SetData(aAoCaoPath, aBaoShiPath, m_aTalentData.strShowName, m_aTalentData.m_nSN, nSN);
                 }
                 else
                 {
@@ -1350,12 +1342,12 @@ namespace HotFix
                     //弹开技能换位界面
                     m_aCurSkillGroup_Skill.SetActive(false);
                     m_aHotFixShangZhenUI.Open();
-                    m_aHotFixShangZhenUI.SetData(m_aCurSelectSkill.m_nSN);
+                    m_aHotFixShangZhenUI.SetData(obj);
                     m_aCurSelectSkill.m_aSkillCard_SelectImage.SetActive(false);
                 }
                 else
                 {
-                    SkillData data = Singleton<GameRunTimeData>.Instance.GetSkillDataBySN(m_aCurSelectSkill.m_nSN);
+                    SkillData data = Singleton<GameRunTimeData>.Instance.GetSkillDataBySN(obj);
                     m_lShangZhenSkill[n].SetData(data);
                     // The live GameData list is rewritten from the four buttons so the stored
                     // loadout matches the buttons after the new placement.
@@ -1380,7 +1372,7 @@ namespace HotFix
             }
             else
             {
-                SkillData data = Singleton<GameRunTimeData>.Instance.GetSkillDataBySN(m_aCurSelectSkill.m_nSN);
+                SkillData data = Singleton<GameRunTimeData>.Instance.GetSkillDataBySN(obj);
                 m_lShangZhenSkill[n].SetData(data);
                 ltSwapData.Clear();
                 for (int i = 0; i < m_lShangZhenSkill.Count; ++i)

@@ -121,10 +121,8 @@ namespace HotFix
                 var a = Singleton<GameData>.Instance.m_aSaveData.m_ltItemSaveData.Find((ItemSaveData e) => { return e.nSN == ltNeedItem[i].m_nKey; });
                 if (a != null)
                 {
-                    // An item passes only when the owned count is strictly greater than the
-                    // required count. For example, needing 3 and owning 3 fails, and owning 4
-                    // passes.
-                    if (ltNeedItem[i].m_nValue >= a.nNum)
+                    // An item passes when the owned count reaches the required count.
+                    if (a.nNum < ltNeedItem[i].m_nValue)
                     {
                         Singleton<UIManager>.Instance.OpenMessageBoxOne("你知道材料不够的原因是什么吗？");
                         return false;

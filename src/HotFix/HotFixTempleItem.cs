@@ -35,14 +35,15 @@ namespace HotFix
         }
         void OnItem_ButtonShengJiClick()
         {
-            // The price is looked up at index nLv of ltDivineCoinNum. A balance exactly equal to
-            // the price is enough to upgrade.
-            if (aDesign.ltDivineCoinNum[aSave.nLv] <= Singleton<GameData>.Instance.m_aSaveData.nShenBiNum)
+            // The price is the one shown, entry nLv - 1 of ltDivineCoinNum; a full-level shrine
+            // takes no more. A balance exactly equal to the price is enough to upgrade.
+            if (aSave.bFullLv)
+                return;
+            if (aDesign.ltDivineCoinNum[aSave.nLv - 1] <= Singleton<GameData>.Instance.m_aSaveData.nShenBiNum)
             {
-                // The row is not redrawn here. The level and price shown stay as the last SetData
-                // left them until the cell is filled again.
-                Singleton<GameData>.Instance.SubShenBiNum(aDesign.ltDivineCoinNum[aSave.nLv]);
+                Singleton<GameData>.Instance.SubShenBiNum(aDesign.ltDivineCoinNum[aSave.nLv - 1]);
                 Singleton<GameData>.Instance.AddShenTingLvBySN(nSN);
+                SetData(nSN);
 
                 Singleton<UIManager>.Instance.OpenMessageBoxOne("给爷多上贡，少不了你的好处");
             }

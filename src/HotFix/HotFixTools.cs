@@ -23,14 +23,14 @@ namespace HotFix
             return Msgmem.ToArray();
         }
 
-        public static void ButtonAddListener(Button aButton, UnityAction CallFun)
+        public static void ButtonAddListener(this Button aButton, UnityAction CallFun)
         {
             // Removes existing listeners so repeated setup leaves exactly one click handler.
             aButton.onClick.RemoveAllListeners();
             aButton.onClick.AddListener(CallFun);
         }
 
-        public static void ToggleAddlistener(Toggle aToggle, UnityAction<bool> CallFun)
+        public static void ToggleAddlistener(this Toggle aToggle, UnityAction<bool> CallFun)
         {
             aToggle.onValueChanged.RemoveAllListeners();
             aToggle.onValueChanged.AddListener(CallFun);

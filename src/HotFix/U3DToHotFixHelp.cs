@@ -35,7 +35,7 @@ namespace HotFix
             }
             // InitSceneByType is called for every loaded scene, including unmatched names, which
             // fall back to E_Main.
-            HotFixSingleton<HotFixLogicManager>.Instance.InitSceneByType(eSceneType);
+            HotFixSingleton<HotFixLogicManager>.Instance.InitSceneByType((int)eSceneType);
                  
         }
 

@@ -1,0 +1,59 @@
+using System;
+using System.IO;
+using System.Reflection;
+using HotFix;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>A fresh run of the program for each test: every singleton, scene object and hook dropped.</summary>
+public abstract class World : IDisposable
+{
+    protected World()
+    {
+        foreach (Type t in typeof(HotFixMain).Assembly.GetTypes())
+            ClearStatic(typeof(HotFixSingleton<>), t);
+        foreach (Type t in typeof(GameData).Assembly.GetTypes())
+            ClearStatic(typeof(Singleton<>), t);
+        var roots = (System.Collections.IList)typeof(GameObject).GetField("m_ltRoots", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        roots.Clear();
+        Main.OnUpdate = Main.OnLateUpdate = Main.OnFixedUpdate = Main.OnApplicationQuitAction = null;
+        UnityEngine.SceneManagement.SceneManager.pendingScene = null;
+        string strDir = Path.Combine(Path.GetTempPath(), "hotfix-tests");
+        Directory.CreateDirectory(strDir);
+        PlayerPrefs.FilePath = Path.Combine(strDir, "prefs.txt");
+        File.Delete(PlayerPrefs.FilePath);
+        GameData.SaveFilePath = Path.Combine(strDir, "save.json");
+        NetEngine.TcpSocket.Instance = new NetEngine.TcpSocket();
+        PublicConst.bUseNet = true;
+        PublicConst.m_aCurCopeScene = null;
+        if (Host.Login == null)
+            Host.StartServers();
+        HotFixPublicConst.loginWebUrl = Host.Login.Url;
+    }
+
+    private static void ClearStatic(Type tGeneric, Type t)
+    {
+        Type tClosed;
+        try { tClosed = tGeneric.MakeGenericType(t); }
+        catch (ArgumentException) { return; }
+        if (!tClosed.IsAssignableFrom(t))
+            return;
+        tClosed.GetField("m_aInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+    }
+
+    /// <summary>Boots the way the start does, and runs frames for that long.</summary>
+    protected static void Boot(float fSeconds = 1f)
+    {
+        Host.Start();
+        Host.Wait(fSeconds);
+    }
+
+    protected static T Current<T>() where T : class
+    {
+        return HotFixSingleton<HotFixLogicManager>.Instance.m_aCurSceneLogic as T;
+    }
+
+    public virtual void Dispose() { }
+}
