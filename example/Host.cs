@@ -69,7 +69,7 @@ public static class Host
         for (int i = 0; i < Math.Max(1, (int)Math.Round(fSeconds / FrameTime)); i++)
         {
             Frame();
-            Thread.Sleep(5);
+            Thread.Sleep(15);
         }
     }
 

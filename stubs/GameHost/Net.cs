@@ -13,7 +13,7 @@ using System.Threading.Tasks;
 public static class WiWWWManager
 {
     internal static readonly ConcurrentQueue<Action> m_qResult = new ConcurrentQueue<Action>();
-    private static readonly HttpClient m_aClient = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+    private static readonly HttpClient m_aClient = new HttpClient(new SocketsHttpHandler { UseProxy = false }) { Timeout = TimeSpan.FromSeconds(10) };
 
     public static WiWWW GetWWW() { return new WiWWW(m_aClient); }
 
@@ -70,7 +70,7 @@ namespace NetEngine
 
         public void Connect(string strIp, int nPort)
         {
-            Task.Run(() =>
+            new System.Threading.Thread(() =>
             {
                 try
                 {
@@ -94,7 +94,7 @@ namespace NetEngine
                     m_aClient?.Close();
                     m_qEvent.Enqueue((EventType.Disconnected, null));
                 }
-            });
+            }) { IsBackground = true }.Start();
         }
 
         private static int ReadInt(BinaryReader aReader)

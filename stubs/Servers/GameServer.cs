@@ -7,6 +7,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using Google.Protobuf;
 using Proto.HotFix;
@@ -31,7 +32,7 @@ namespace Servers
             m_aListener = new TcpListener(IPAddress.Loopback, 0);
             m_aListener.Start();
             nPort = ((IPEndPoint)m_aListener.LocalEndpoint).Port;
-            Task.Run(Listen);
+            new Thread(Listen) { IsBackground = true }.Start();
             return nPort;
         }
 
@@ -94,7 +95,7 @@ namespace Servers
                     return;
                 }
                 GameConnection aConnection = new GameConnection(aClient);
-                Task.Run(() => Serve(aConnection));
+                new Thread(() => Serve(aConnection)) { IsBackground = true }.Start();
             }
         }
 

@@ -46,7 +46,7 @@ namespace Servers
                 Url = strUrl;
                 break;
             }
-            Task.Run(Listen);
+            new Thread(Listen) { IsBackground = true }.Start();
             return Url;
         }
 

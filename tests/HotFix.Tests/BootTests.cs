@@ -18,7 +18,6 @@ public class BootTests : World
         Assert.Equal(T_CopeSceneType.E_LOGIN_SCENE, PublicConst.m_eCurSceneType);
         Assert.Contains(Singleton<CommandManager>.Instance.ltHistory, c => c is Cmd_ChangeScene);
         Assert.Single(Host.FindActive<UnityEngine.UI.Text>("Text_Tips"));
-        Assert.Empty(Host.FindActive<UnityEngine.UI.Button>("Text_EnterBtn"));
         Assert.Empty(Host.FindActive<UnityEngine.UI.Slider>("Slider"));
         Assert.False(PublicConst.bShowLoading);
     }

@@ -12,6 +12,17 @@ public abstract class World : IDisposable
 {
     protected World()
     {
+        string strDir = Path.Combine(Path.GetTempPath(), "hotfix-tests");
+        Directory.CreateDirectory(strDir);
+        PlayerPrefs.FilePath = Path.Combine(strDir, "prefs.txt");
+        File.Delete(PlayerPrefs.FilePath);
+        GameData.SaveFilePath = Path.Combine(strDir, "save.json");
+        Restart();
+    }
+
+    /// <summary>Drops every singleton and scene object, as quitting and starting the program again does (player prefs stay).</summary>
+    protected static void Restart()
+    {
         foreach (Type t in typeof(HotFixMain).Assembly.GetTypes())
             ClearStatic(typeof(HotFixSingleton<>), t);
         foreach (Type t in typeof(GameData).Assembly.GetTypes())
@@ -20,11 +31,6 @@ public abstract class World : IDisposable
         roots.Clear();
         Main.OnUpdate = Main.OnLateUpdate = Main.OnFixedUpdate = Main.OnApplicationQuitAction = null;
         UnityEngine.SceneManagement.SceneManager.pendingScene = null;
-        string strDir = Path.Combine(Path.GetTempPath(), "hotfix-tests");
-        Directory.CreateDirectory(strDir);
-        PlayerPrefs.FilePath = Path.Combine(strDir, "prefs.txt");
-        File.Delete(PlayerPrefs.FilePath);
-        GameData.SaveFilePath = Path.Combine(strDir, "save.json");
         NetEngine.TcpSocket.Instance = new NetEngine.TcpSocket();
         PublicConst.bUseNet = true;
         PublicConst.m_aCurCopeScene = null;
@@ -41,6 +47,22 @@ public abstract class World : IDisposable
         if (!tClosed.IsAssignableFrom(t))
             return;
         tClosed.GetField("m_aInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+    }
+
+    /// <summary>Runs frames until the condition holds (at most 10 s of frames).</summary>
+    protected static void WaitFor(Func<bool> aCondition)
+    {
+        for (int i = 0; i < 300 && !aCondition(); i++)
+            Host.Wait(Host.FrameTime);
+    }
+
+    /// <summary>Boots, logs in through the server stand-ins and waits for the main-game logic.</summary>
+    protected static void LogIn()
+    {
+        Boot(0.2f);
+        WaitFor(() => Host.FindActive<UnityEngine.UI.Button>("Text_EnterBtn").Count > 0);
+        Host.Command("click Text_EnterBtn");
+        WaitFor(() => Current<HotFixMainGameSceneLogic>() != null);
     }
 
     /// <summary>Boots the way the start does, and runs frames for that long.</summary>

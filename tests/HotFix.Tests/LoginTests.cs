@@ -1,0 +1,105 @@
+using System.Collections.Generic;
+using HotFix;
+using Proto.HotFix;
+using UnityEngine.UI;
+using Xunit;
+
+public class LoginTests : World
+{
+    private static GameData Data { get { return Singleton<GameData>.Instance; } }
+
+    [Fact]
+    public void LoginOverTheNetworkFillsGameDataAndMovesToTheMainGame()
+    {
+        LogIn();
+        Assert.NotNull(Current<HotFixMainGameSceneLogic>());
+        Assert.Empty(Host.FindActive<Text>("Text_Tips"));
+        Assert.Equal(1000, Data.GoldNum);
+        Assert.Equal(100, Data.DiamondNum);
+        Assert.Equal(8, Data.m_aSaveData.ltUnLoackSkillLv.Count);
+        Assert.Equal(new[] { 3001, 3002 }, Data.GetTalentDataBySkillSN(1001).ConvertAll(t => t.nTalentSN));
+        Assert.Equal(new List<int> { 1001, 1002, 1003, 1004 }, Data.GetCurSelectSkill());
+        Assert.Equal(3, Data.m_aSaveData.ltHeroSaveData.Count);
+        Assert.Equal(1, Data.SelectHeroSN);
+        Assert.Equal(10, Data.GetItemSaveData(2001).nNum);
+        Assert.Equal(2, Data.m_aSaveData.m_aChuangguanLv.nLv);
+    }
+
+    [Fact]
+    public void TheSameDeviceGetsTheSameAccount()
+    {
+        LogIn();
+        long nOpenId = Data.GetOpenId();
+        int nAccounts = Host.Game.Accounts.Count;
+        Restart();
+        LogIn();
+        Assert.Equal(nOpenId, Data.GetOpenId());
+        Assert.Equal(nAccounts, Host.Game.Accounts.Count);
+    }
+
+    [Fact]
+    public void AReplyOtherThan200LeavesTheEnterButtonHidden()
+    {
+        Host.Login.nForceCode = 500;
+        Boot(1f);
+        WaitFor(() => Host.Login.nForceCode == 0);
+        Host.Wait(0.5f);
+        Assert.Single(Host.FindActive<Text>("Text_Tips"));
+        Assert.Empty(Host.FindActive<Button>("Text_EnterBtn"));
+    }
+
+    [Fact]
+    public void ALoginTheServerRefusesEndsInADisconnectAndNoData()
+    {
+        Boot(0.2f);
+        WaitFor(() => Host.FindActive<Button>("Text_EnterBtn").Count > 0);
+        Data.SetPId(Data.GetPId() + 1);
+        bool bDisconnected = false;
+        Host.Command("click Text_EnterBtn");
+        for (int i = 0; i < 100 && !bDisconnected; i++)
+        {
+            System.Threading.Thread.Sleep(20);
+            NetEngine.TcpSocket.Instance.Tick(U3DToHotFixHelp.OnHandleConnected, U3DToHotFixHelp.OnHandleMessage, () =>
+            {
+                bDisconnected = true;
+                U3DToHotFixHelp.OnHandleDisconnect();
+            });
+        }
+        Assert.True(bDisconnected);
+        Host.Wait(0.3f);
+        Assert.NotNull(Current<HotFixLoginSceneLogic>());
+        Assert.Equal(5000, Data.GoldNum);
+    }
+
+    [Fact]
+    public void ItemAndSkillUpdatesChangeGameData()
+    {
+        var aItems = new ItemUpdate_S2C();
+        aItems.ItemInfoData.Add(new ItemInfoVO { Sn = 2002, Num = 42 });
+        U3DToHotFixHelp.OnHandleMessage(new NetEngine.MSGProtoBuf { IntMsgId = 51, Bytes = HotFixTools.NetMessageToBytes(aItems) });
+        Assert.Equal(42, Data.GetItemSaveData(2002).nNum);
+
+        var aSkills = new SkillUpdate_S2C();
+        var aSkill = new SkillInfoVO { Sn = 1005, Lv = 4, Num = 7, BreakLv = 1, SoltNum = 2 };
+        aSkill.TalentData.Add(new SubTalentDataVO { NTalentSN = 3010, NStep = 3 });
+        aSkills.SkillInfoData.Add(aSkill);
+        U3DToHotFixHelp.OnHandleMessage(new NetEngine.MSGProtoBuf { IntMsgId = 53, Bytes = HotFixTools.NetMessageToBytes(aSkills) });
+        Assert.Equal(4, Data.GetSkillLvBySN(1005));
+        Assert.Equal(7, Data.GetSkillCardNumBySN(1005));
+        Assert.Equal(1, Data.GetSkillBreakLvBySN(1005));
+        Assert.Equal(3, Data.GetTalentDataBySkillSN(1005).Find(t => t.nTalentSN == 3010).nStep);
+    }
+
+    [Fact]
+    public void OfflineTheEnterButtonShowsAtOnceAndGoesToTheMainGame()
+    {
+        PublicConst.bUseNet = false;
+        Host.Login.nForceCode = 500;
+        Boot(0.3f);
+        Host.Command("click Text_EnterBtn");
+        Host.Wait(0.1f);
+        Host.Login.nForceCode = 0;
+        Assert.NotNull(Current<HotFixMainGameSceneLogic>());
+        Assert.Equal(5000, Data.GoldNum);
+    }
+}
