@@ -108,16 +108,6 @@ namespace Servers
             }
         }
 
-        public Account GetByDeviceId(string strDeviceId)
-        {
-            lock (this)
-            {
-                Account a;
-                m_dicByDevice.TryGetValue(strDeviceId, out a);
-                return a;
-            }
-        }
-
         public Account GetByOpenId(long nOpenId)
         {
             lock (this)

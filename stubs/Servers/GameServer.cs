@@ -23,8 +23,6 @@ namespace Servers
         public int nServerId = 1;
 
         private TcpListener m_aListener;
-        /// <summary>Connections whose PlayerLoginC2S was accepted.</summary>
-        private readonly List<GameConnection> m_ltConnection = new List<GameConnection>();
 
         /// <summary>Listens on a free port of 127.0.0.1 and returns it.</summary>
         public int Start()
@@ -36,42 +34,8 @@ namespace Servers
             return nPort;
         }
 
-        public void Stop()
-        {
-            if (m_aListener != null)
-                m_aListener.Stop();
-            m_aListener = null;
-            lock (m_ltConnection)
-            {
-                foreach (GameConnection a in m_ltConnection)
-                    a.Close();
-                m_ltConnection.Clear();
-            }
-        }
-
-        /// <summary>Number of connections that are logged in.</summary>
-        public int ConnectionCount
-        {
-            get { lock (m_ltConnection) return m_ltConnection.Count; }
-        }
-
-        /// <summary>Sends one message to every logged-in connection (for tests: ItemUpdateS2C, SkillUpdateS2C). Returns how many got it.</summary>
-        public int SendToAll(int nMsgId, IMessage aMsg)
-        {
-            List<GameConnection> lt;
-            lock (m_ltConnection)
-                lt = new List<GameConnection>(m_ltConnection);
-            int nCount = 0;
-            foreach (GameConnection a in lt)
-            {
-                if (a.Send(nMsgId, aMsg))
-                    nCount++;
-            }
-            return nCount;
-        }
-
         /// <summary>Lowercase hex md5 of the UTF-8 (Encoding.Default) bytes of openId + pid + serverId + "Magic", as the client makes it.</summary>
-        public static string GetLoginMd5(long nOpenId, long nPid, int nServerId)
+        private static string GetLoginMd5(long nOpenId, long nPid, int nServerId)
         {
             string str = nOpenId.ToString() + nPid.ToString() + nServerId.ToString() + "Magic";
             StringBuilder sb = new StringBuilder();
@@ -117,8 +81,6 @@ namespace Servers
             catch (Exception)
             {
             }
-            lock (m_ltConnection)
-                m_ltConnection.Remove(aConnection);
             aConnection.Close();
         }
 
@@ -143,8 +105,6 @@ namespace Servers
                 aConnection.Send((int)HotFixCmdEnum.PlayerLoginInitChuanGuanS2C, MakeStage(aData));
                 aConnection.Send((int)HotFixCmdEnum.PlayerLoginInitFinishS2C, new PlayerInitFinish());
             }
-            lock (m_ltConnection)
-                m_ltConnection.Add(aConnection);
             return true;
         }
 
@@ -162,8 +122,7 @@ namespace Servers
             return aMsg;
         }
 
-        /// <summary>A skill as the messages carry it (also for a test's SkillUpdateS2C).</summary>
-        public static SkillInfoVO MakeSkillInfo(AccountSkill a)
+        private static SkillInfoVO MakeSkillInfo(AccountSkill a)
         {
             SkillInfoVO aSkill = new SkillInfoVO();
             aSkill.Sn = a.sn;
@@ -213,8 +172,8 @@ namespace Servers
             return aMsg;
         }
 
-        /// <summary>An item as the messages carry it (also for a test's ItemUpdateS2C). Id is the item type (0 = CommonItemType.Item).</summary>
-        public static ItemInfoVO MakeItemInfo(int nSN, int nNum)
+        /// <summary>Id is the item type (0 = CommonItemType.Item).</summary>
+        private static ItemInfoVO MakeItemInfo(int nSN, int nNum)
         {
             ItemInfoVO aItem = new ItemInfoVO();
             aItem.Sn = nSN;
@@ -247,8 +206,6 @@ namespace Servers
     /// <summary>One client connection of the game server: reads and writes frames.</summary>
     public class GameConnection
     {
-        /// <summary>Largest frame body taken (a longer length closes the connection).</summary>
-        public const int MaxFrame = 1 << 20;
         public Account aAccount;
         private readonly TcpClient m_aClient;
         private readonly NetworkStream m_aStream;
@@ -263,8 +220,6 @@ namespace Servers
         public byte[] Read(out int nMsgId)
         {
             int nLength = BinaryPrimitives.ReadInt32BigEndian(ReadExactly(4));
-            if (nLength < 4 || nLength > MaxFrame)
-                throw new InvalidDataException("frame length " + nLength);
             nMsgId = BinaryPrimitives.ReadInt32BigEndian(ReadExactly(4));
             return ReadExactly(nLength - 4);
         }
@@ -276,8 +231,8 @@ namespace Servers
             return arr;
         }
 
-        /// <summary>Writes one frame; false if the connection is gone.</summary>
-        public bool Send(int nMsgId, IMessage aMsg)
+        /// <summary>Writes one frame.</summary>
+        public void Send(int nMsgId, IMessage aMsg)
         {
             MemoryStream aBody = new MemoryStream();
             aMsg.WriteTo(aBody);
@@ -286,16 +241,7 @@ namespace Servers
             BinaryPrimitives.WriteInt32BigEndian(arr, 4 + arrBody.Length);
             BinaryPrimitives.WriteInt32BigEndian(arr.AsSpan(4), nMsgId);
             arrBody.CopyTo(arr, 8);
-            try
-            {
-                lock (this)
-                    m_aStream.Write(arr, 0, arr.Length);
-                return true;
-            }
-            catch (Exception)
-            {
-                return false;
-            }
+            m_aStream.Write(arr, 0, arr.Length);
         }
 
         public void Close()

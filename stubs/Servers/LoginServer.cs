@@ -50,13 +50,6 @@ namespace Servers
             return Url;
         }
 
-        public void Stop()
-        {
-            if (m_aListener != null)
-                m_aListener.Close();
-            m_aListener = null;
-        }
-
         private static int GetFreePort()
         {
             TcpListener a = new TcpListener(IPAddress.Loopback, 0);
@@ -85,7 +78,7 @@ namespace Servers
                     string strBody;
                     using (StreamReader aReader = new StreamReader(aContext.Request.InputStream, Encoding.UTF8))
                         strBody = aReader.ReadToEnd();
-                    string strReply = Answer(aContext.Request.HttpMethod, strBody);
+                    string strReply = Answer(strBody);
                     byte[] arr = Encoding.UTF8.GetBytes(strReply);
                     aContext.Response.ContentType = "application/json; charset=utf-8";
                     aContext.Response.ContentLength64 = arr.Length;
@@ -100,31 +93,20 @@ namespace Servers
         }
 
         /// <summary>The JSON reply to one request.</summary>
-        public string Answer(string strMethod, string strBody)
+        public string Answer(string strBody)
         {
             int nCode = Interlocked.Exchange(ref nForceCode, 0);
             if (nCode != 0)
                 return Error(nCode, "forced code");
-            if (strMethod != "POST")
-                return Error(405, "POST only");
-
-            JsonData aRequest;
+            string strDeviceId;
             try
             {
-                aRequest = JsonMapper.ToObject(strBody);
+                strDeviceId = JsonMapper.ToObject(strBody)["deviceId"].ToString();
             }
             catch (Exception)
             {
-                return Error(400, "bad json");
+                return Error(400, "no deviceId");
             }
-            if (!aRequest.IsObject || !aRequest.ContainsKey("deviceId") || aRequest["deviceId"] == null)
-                return Error(400, "no deviceId");
-            JsonData aDeviceId = aRequest["deviceId"];
-            if (!aDeviceId.IsString && !aDeviceId.IsInt && !aDeviceId.IsLong)
-                return Error(400, "bad deviceId");
-            string strDeviceId = aDeviceId.ToString();
-            if (strDeviceId == "")
-                return Error(400, "no deviceId");
 
             Account aAccount = m_aGame.Accounts.GetOrCreate(strDeviceId);
             JsonData aData = new JsonData();
