@@ -29,11 +29,12 @@ public static class Host
         HotFixPublicConst.selectzoneWebUrl = strUrl;
     }
 
-    /// <summary>Hooks the host's own command listener, then starts the hot-fix layer.</summary>
+    /// <summary>Hooks the host's own command listener, then starts the hot-fix layer and calls its test entry.</summary>
     public static void Start()
     {
         Singleton<CommandManager>.Instance.VAddListener(OnChangeToFightScene, CommandType.CmdType_ChangeToFightScene);
         HotFixMain.Start();
+        U3DToHotFixHelp.Test();
     }
 
     private static void OnChangeToFightScene(IEngineCommandData aCmd)

@@ -20,7 +20,7 @@ namespace HotFix
         public Transform m_Content;
 
         string strPath = "Assets/Art/pgbundle/UI/package_reward/CommoneItem.prefab";
-        public System.Action OnClickEvent { get; internal set; }
+        public System.Action OnClickEvent { get; set; }
 
         public override void Init()
         {

@@ -137,6 +137,7 @@ namespace HotFix
             m_aJinBi_Num.text = MyTools.GetNumString(Singleton<GameData>.Instance.GoldNum);
             InitCurShowHeroCardData();
             SetLoopScrollData(m_ltCurShowHeroCardData, true);
+            m_aCurSelectHeroItem = null;
             InitRightData();
             // m_nCurSN has to match the hero InitRightData just showed, because the upgrade path
             // uses m_nCurSN to pick which hero gains the level.
@@ -484,7 +485,8 @@ namespace HotFix
                 }
 
                 // After an upgrade the list is rebuilt and re-sorted, and the right panel goes
-                // back to the first hero in the list.
+                // back to the first hero in the list, with no card selected.
+                m_aCurSelectHeroItem = null;
                 InitCurShowHeroCardData();
                 SetLoopScrollData(m_ltCurShowHeroCardData, true);
                 InitRightData();

@@ -20,7 +20,7 @@ namespace HotFix
         {
             base.Create();
 
-            // This scene's type is recorded as E_Fight, not E_MainGame, the type the login scene
+            // This scene's type is recorded as E_Fight, not E_Main, the type the login scene
             // switches to.
             m_eLogicSceneType = HotFixT_LogicSceneType.E_Fight;
 

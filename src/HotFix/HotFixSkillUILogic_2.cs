@@ -72,8 +72,8 @@ namespace HotFix
             base.InitLoadSucceeObj();
             m_aHotFixSkillUpgradeUILogic = new HotFixSkillUpgradeUILogic();
             m_aHotFixSkillUpgradeUILogic.Init();
-            // Once the upgrade window closes, the card list is rebuilt and player data is saved,
-            // so the list shows the new level and shard count.
+            // Once the upgrade window closes, the card list and right panel are rebuilt and player
+            // data is saved, so they show the new level and shard count.
             m_aHotFixSkillUpgradeUILogic.CcccloseEvent = CcccloseEvent;
             m_aHotFixShangZhenUI = new HotFixShangZhenUI();
             m_aHotFixShangZhenUI.Init();
@@ -364,6 +364,7 @@ namespace HotFix
             }
             InitSkillItemData(m_eskilltype);
             SetLoopScrollData(m_ltCurShowSkillCardData, false);
+            SetRightInitData();
             Singleton<GameData>.Instance.SavePlayerData(true);
         }
         /// <summary>
@@ -1364,8 +1365,8 @@ namespace HotFix
                         }
                     }
 
-                    m_aCurSelectSkill.m_aButtonGroup_ShangZhen.interactable = false;
-                    m_aCurSkill_ButtonShangZhen.interactable = false;
+                    SetLoopScrollData(m_ltCurShowSkillCardData, false);
+                    SetCurSkill_ButtonShangZhenInteractable();
                     Singleton<GameData>.Instance.SavePlayerData(true);
                 }
 
@@ -1387,8 +1388,8 @@ namespace HotFix
                     }
                 }
 
-                m_aCurSelectSkill.m_aButtonGroup_ShangZhen.interactable = false;
-                m_aCurSkill_ButtonShangZhen.interactable = false;
+                SetLoopScrollData(m_ltCurShowSkillCardData, false);
+                SetCurSkill_ButtonShangZhenInteractable();
                 Singleton<GameData>.Instance.SavePlayerData(true);
             }
 

@@ -55,7 +55,6 @@ public enum T_Globe_Event { Rank_1000 }
 public enum SceneManagerType { s_officetower_1, s_hospital_1, s_prisondungeon_1, s_cemetery }
 public enum T_BossCopeSceneType { None }
 public enum T_ItemType { None }
-public enum gameObjectType { text, image }
 
 public class KeyValue
 {

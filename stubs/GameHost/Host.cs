@@ -34,8 +34,6 @@ public class Singleton<T> where T : new()
             return m_aInstance;
         }
     }
-    /// <summary>Drops the instance, as a new run of the program would.</summary>
-    public static void Reset() { m_aInstance = default(T); }
 }
 
 public class MonoBehaviourInstance<T> where T : MonoBehaviour
@@ -192,6 +190,8 @@ public class ResouceLoadManager : Singleton<ResouceLoadManager>
 {
     public GameObject LoadObj(string strPath, Transform aParent = null)
     {
+        if (strPath == null)
+            return null;
         return GameObject.CreatePlaceholder(Path.GetFileNameWithoutExtension(strPath), aParent);
     }
 

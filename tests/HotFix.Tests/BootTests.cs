@@ -25,7 +25,7 @@ public class BootTests : World
 
 public class CommandManagerTests : World
 {
-    private readonly HotFixCommandManager m_aManager = HotFixSingleton<HotFixCommandManager>.Instance;
+    private HotFixCommandManager m_aManager { get { return HotFixSingleton<HotFixCommandManager>.Instance; } }
     private readonly List<string> m_ltRun = new List<string>();
 
     private void OnStart(HotFixIEngineCommandData a) { m_ltRun.Add("start"); }

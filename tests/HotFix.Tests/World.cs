@@ -42,10 +42,10 @@ public abstract class World : IDisposable
     private static void ClearStatic(Type tGeneric, Type t)
     {
         Type tClosed;
+        if (t.ContainsGenericParameters)
+            return;
         try { tClosed = tGeneric.MakeGenericType(t); }
         catch (ArgumentException) { return; }
-        if (!tClosed.IsAssignableFrom(t))
-            return;
         tClosed.GetField("m_aInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
     }
 
