@@ -136,8 +136,6 @@ namespace UnityEngine
             get { return parent == null ? localPosition : parent.position + localPosition; }
             set { localPosition = parent == null ? value : value - parent.position; }
         }
-        public int childCount { get { return m_ltChildren.Count; } }
-        public Transform GetChild(int index) { return m_ltChildren[index]; }
         public IEnumerator GetEnumerator() { return m_ltChildren.ToArray().GetEnumerator(); }
 
         public void SetParent(Transform aParent) { SetParent(aParent, true); }

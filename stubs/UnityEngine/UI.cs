@@ -114,8 +114,5 @@ namespace UnityEngine.UI
 
     public class LayoutGroup : Behaviour { }
     public class VerticalLayoutGroup : LayoutGroup { }
-    public class GridLayoutGroup : LayoutGroup
-    {
-        public enum Constraint { Flexible, FixedColumnCount, FixedRowCount }
-    }
+    public class GridLayoutGroup : LayoutGroup { }
 }
