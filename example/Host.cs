@@ -107,12 +107,12 @@ public static class Host
         return null;
     }
 
-    public static string Toggle(string strName, bool bOn)
+    public static string Toggle(string strName, bool bOn, int n = 1)
     {
         var lt = FindActive<UnityEngine.UI.Toggle>(strName);
-        if (lt.Count == 0)
+        if (lt.Count < n)
             return "no active toggle " + strName;
-        lt[0].isOn = bOn;
+        lt[n - 1].isOn = bOn;
         return null;
     }
 
@@ -168,7 +168,7 @@ public static class Host
                 strOut = Click(arr[1], arr.Length > 2 ? int.Parse(arr[2]) : 1);
                 break;
             case "toggle":
-                strOut = Toggle(arr[1], arr[2] == "on");
+                strOut = Toggle(arr[1], arr[2] == "on", arr.Length > 3 ? int.Parse(arr[3]) : 1);
                 break;
             case "wait":
                 Wait(float.Parse(arr[1], CultureInfo.InvariantCulture));

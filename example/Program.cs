@@ -9,7 +9,7 @@ public static class Program
         Host.StartServers();
         Host.Start();
         Host.Frame();
-        Console.WriteLine("commands: ui | click NAME [N] | toggle NAME on|off | wait SECONDS | scene N | menu | loading on|off | drop MAINLV LV MAXLAYER LAYER M1 M2 | quit");
+        Console.WriteLine("commands: ui | click NAME [N] | toggle NAME on|off [N] | wait SECONDS | scene N | menu | loading on|off | drop MAINLV LV MAXLAYER LAYER M1 M2 | quit");
         string strLine;
         while (!Host.bQuit && (strLine = Console.ReadLine()) != null)
         {

@@ -491,6 +491,7 @@ namespace HotFix
                 SetLoopScrollData(m_ltCurShowHeroCardData, true);
                 InitRightData();
                 m_nCurSN = m_ltCurShowHeroCardData[0].nSN;
+                m_aJinBi_Num.text = MyTools.GetNumString(Singleton<GameData>.Instance.GoldNum);
             }
             else
             {
@@ -501,6 +502,7 @@ namespace HotFix
         private void OnGroupBtn_ShangZhenClickEvent(int obj)
         {
             Singleton<GameData>.Instance.SelectHeroSN = obj;
+            m_aHero_Icon.sprite = Singleton<UIManager>.Instance.SetSpriteFromSpriteAtlas(Singleton<GameRunTimeData>.Instance.GetDesignDataBaseBySN<DesignPlayerPawnData>(T_DesignData.HERO, obj).m_aStrIcon);
             if (m_aCurSelectHeroItem != null)
             {
                 m_aCurSelectHeroItem.m_aGroupBtn_ShangZhen.interactable = false;

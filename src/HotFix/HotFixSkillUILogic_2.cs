@@ -25,6 +25,8 @@ namespace HotFix
         T_Random_SkillType m_eskilltype;
 
         public HotFixSkillCardButton m_aCurSelectSkill;
+        // The skill the right panel shows, from a card or from a loadout slot; its buttons act on it.
+        private int m_nCurShowSN;
         //右边面板
         private Image m_aCurSkill_Icon;
         private Text m_aCurSkill_Name;
@@ -167,17 +169,17 @@ namespace HotFix
 
         private void OnCurSkill_ButtonTuPoClick()
         {
-            OnTuPoClickEvent(m_aCurSelectSkill.m_nSN);
+            OnTuPoClickEvent(m_nCurShowSN);
         }
 
         private void OnCurSkill_ButtonShangZhenClick()
         {
-            OnClickShangZhenButtonEvent(m_aCurSelectSkill.m_nSN);
+            OnClickShangZhenButtonEvent(m_nCurShowSN);
         }
 
         private void OnCurSkill_ButtonShengJiClick()
         {
-            OnShengJiClickEvent(m_aCurSelectSkill.m_aSkillData);
+            OnShengJiClickEvent(Singleton<GameRunTimeData>.Instance.GetSkillDataBySN(m_nCurShowSN));
         }
 
         private void OnSkill1ButtonClick()
@@ -199,7 +201,7 @@ namespace HotFix
         /// </summary>
         private void SetRightData_2(int sn)
         {
-
+            m_nCurShowSN = sn;
             SkillData m_aSkillData = Singleton<GameRunTimeData>.Instance.GetSkillDataBySN(sn);
             m_aCurSkill_Icon.sprite = Singleton<UIManager>.Instance.SetSpriteFromSpriteAtlas(m_aSkillData.SkillIconPath);
             m_aCurSkill_Name.text = m_aSkillData.m_strSkillName;
@@ -875,7 +877,7 @@ namespace HotFix
         /// </summary>
         private void SetRightInitData()
         {
-            SkillData m_aSkillData = Singleton<GameRunTimeData>.Instance.GetSkillDataBySN(m_aCurSelectSkill.m_nSN);
+            m_nCurShowSN = m_aCurSelectSkill.m_nSN;            SkillData m_aSkillData = Singleton<GameRunTimeData>.Instance.GetSkillDataBySN(m_aCurSelectSkill.m_nSN);
             m_aCurSkill_Icon.sprite = Singleton<UIManager>.Instance.SetSpriteFromSpriteAtlas(m_aSkillData.SkillIconPath);
             m_aCurSkill_Name.text = m_aSkillData.m_strSkillName;
             m_aCurSkill_CD.text = m_aSkillData.m_fCD.ToString() + "s";

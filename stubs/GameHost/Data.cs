@@ -171,7 +171,6 @@ public class DesignChuangguanLvData : DesignDataBase
     public int nMainLv, nLv;
     public List<int> ltItemSN = new List<int>(), ltItemNum = new List<int>(), ltSkillSN = new List<int>(), ltSkillNum = new List<int>();
     public List<int> unLockSkill = new List<int>(), ltRandomUnLockSkillSN = new List<int>(), unLockLowSpBuff = new List<int>(), unLockHSpBuff = new List<int>(), ltGuaiWuSN = new List<int>();
-    public List<int> ltModularSN;
     public List<string> ltModularStr;
     public float fSkillP, fCaiLiaoP;
     public int nCaiLiaoNum;

@@ -13,10 +13,16 @@ public class GameData : Singleton<GameData>
     public int ServerId { get; set; }
     public int Server_group { get; set; }
 
+    /// <summary>The host's run-time save of an unfinished fight, beside save.json; written by the host's fight.</summary>
+    public static string RunTimeFilePath { get { return Path.Combine(Path.GetDirectoryName(SaveFilePath), "runtime.json"); } }
+
     public GameData()
     {
-        // A new player starts from the design data's starting save.
-        m_aSaveData = JsonMapper.ToObject<PlayerSaveData>(JsonMapper.ToJson(Singleton<GameRunTimeData>.Instance.m_aDesign.NewSave));
+        // The host keeps the player's saves between runs; a new player starts from the design data's starting save.
+        m_aSaveData = JsonMapper.ToObject<PlayerSaveData>(File.Exists(SaveFilePath) ? File.ReadAllText(SaveFilePath)
+            : JsonMapper.ToJson(Singleton<GameRunTimeData>.Instance.m_aDesign.NewSave));
+        if (File.Exists(RunTimeFilePath))
+            m_aSaveRunTimeData = JsonMapper.ToObject<SaveRunTimeData>(File.ReadAllText(RunTimeFilePath));
     }
 
     public int GoldNum { get { return m_aSaveData.nGoldNum; } }
@@ -137,7 +143,7 @@ public class GameData : Singleton<GameData>
 
     public void AddSkillByNet(int nSN, int nLv, int nNum, int nBreakLv, int nSoltNum)
     {
-        UpdateSkillData(nSN, nLv, nNum, nBreakLv, nSoltNum, false, null);
+        UpdateSkillData(nSN, nLv, nNum, nBreakLv, nSoltNum, false, new List<KeyValue>());
     }
 
     /// <summary>Stores a skill as sent; the talents (key = talent SN, value = step) replace the old ones when given.</summary>
@@ -170,7 +176,7 @@ public class GameData : Singleton<GameData>
 
     public void AddSkillBreakLvBySn(int nSN) { GetSkillSaveData(nSN).nBreakLv++; }
 
-    public void AddRandomSkill(List<int> ltSN) { m_aSaveData.ltRandomSkill.AddRange(ltSN); }
+    public void AddRandomSkill(List<int> ltSN) { m_aSaveData.ltRandomSkill.AddRange(ltSN.FindAll(n => !m_aSaveData.ltRandomSkill.Contains(n))); }
 
     /// <summary>[0] gold, [1] cards for the next level of a skill at nLv of that quality.</summary>
     public List<float> GetSkillUpNeedGoldAndCardByLvAndQua(int nLv, T_Quality eQuality)

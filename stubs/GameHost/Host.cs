@@ -55,8 +55,7 @@ public class IEnumeratorTool : MonoBehaviour { }
 /// <summary>Notch adapter of the host; a blank screen has no notch.</summary>
 public class Checkliuhai : MonoBehaviour
 {
-    public bool bInit;
-    public void InitView() { bInit = true; }
+    public void InitView() { }
 }
 
 public static class TweenPlayer

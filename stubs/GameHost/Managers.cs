@@ -217,11 +217,12 @@ public class ChallengeDataManager
 {
     public List<ChallengeData> m_ltChallengeData = new List<ChallengeData>();
     public ChallengeData m_aCurChallengeData;
+    private HashSet<int> m_setTakenID = new HashSet<int>();
 
     /// <summary>The challenges of the design data (those not taken yet).</summary>
     public void GetChallengeData()
     {
-        m_ltChallengeData = new List<ChallengeData>(Singleton<GameRunTimeData>.Instance.m_aDesign.Challenge);
+        m_ltChallengeData = Singleton<GameRunTimeData>.Instance.m_aDesign.Challenge.FindAll(a => !m_setTakenID.Contains(a.nID));
     }
 
     public void SetCurChallengeData(int nID) { m_aCurChallengeData = m_ltChallengeData.Find(a => a.nID == nID); }
@@ -232,9 +233,17 @@ public class ChallengeDataManager
         var a = m_ltChallengeData.Find(c => c.nID == nID);
         if (a == null)
             return;
+        var aRunTime = Singleton<GameRunTimeData>.Instance;
         foreach (var kv in MyTools.GetRandomRewareData(a.nRewardSN))
-            Singleton<GameData>.Instance.AddItem(kv.Key, kv.Value);
+        {
+            // A skill SN is granted as skill cards, an item SN as items.
+            if (aRunTime.PlayerSkill.Exists(s => s.m_nSN == kv.Key))
+                Singleton<GameData>.Instance.AddSkillCardNum(kv.Key, kv.Value);
+            if (aRunTime.m_ltItemData.Exists(i => i.m_nSN == kv.Key))
+                Singleton<GameData>.Instance.AddItem(kv.Key, kv.Value);
+        }
         m_ltChallengeData.Remove(a);
+        m_setTakenID.Add(nID);
     }
 
     private FactorData Factor(T_FactorDataType eType)
@@ -258,8 +267,7 @@ public class RandomEventManager
 
 public class ChengJiuManager
 {
-    public int nLoginDays;
-    public void CheckLianxuDengLu() { nLoginDays++; }
+    public void CheckLianxuDengLu() { }
     public void CheckLeijiDengLu() { }
 }
 

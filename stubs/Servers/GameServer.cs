@@ -94,7 +94,6 @@ namespace Servers
             if (aMsg.Md5Str != GetLoginMd5(aMsg.OpenId, aMsg.Pid, aMsg.ServerId))
                 return false;
 
-            aConnection.aAccount = aAccount;
             AccountData aData = aAccount.aData;
             lock (aData)
             {
@@ -206,7 +205,6 @@ namespace Servers
     /// <summary>One client connection of the game server: reads and writes frames.</summary>
     public class GameConnection
     {
-        public Account aAccount;
         private readonly TcpClient m_aClient;
         private readonly NetworkStream m_aStream;
 

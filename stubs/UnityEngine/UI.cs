@@ -106,10 +106,8 @@ namespace UnityEngine.UI
 
     public class Slider : Selectable
     {
-        public float minValue = 0;
-        public float maxValue = 1;
         private float m_fValue;
-        public float value { get { return m_fValue; } set { m_fValue = Mathf.Clamp(value, minValue, maxValue); } }
+        public float value { get { return m_fValue; } set { m_fValue = Mathf.Clamp(value, 0, 1); } }
     }
 
     public class LayoutGroup : Behaviour { }

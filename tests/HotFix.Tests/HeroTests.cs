@@ -58,6 +58,7 @@ public class HeroTests : World
         Host.Command("click GroupBtn_ShengJi 2");
         Assert.Equal(2, Data.GetHeroBySN(2).nLv);
         Assert.Equal(new[] { 10, 5, 800 }, new[] { Data.GetItemSaveData(2001).nNum, Data.GetItemSaveData(2002).nNum, Data.GoldNum });
+        Assert.Equal("800", Shown("JinBi_Num"));
         Assert.StartsWith("努力总算是有所收获", Message());
         Assert.Equal(new[] { "1", "2", "1" }, All("Hero_Lv"));
         Assert.Equal("5/10", All("Hero_Slider_Num")[1]);
@@ -112,6 +113,7 @@ public class HeroTests : World
         Host.Command("click Hero_Icon 3");
         Host.Command("click CurHero_ButtonShangZhen");
         Assert.Equal(3, Data.SelectHeroSN);
+        Assert.Equal("Hero_3", Host.FindActive<Image>("Hero_Icon").Last().sprite.name);
         Assert.False(Host.FindActive<Button>("CurHero_ButtonShangZhen").Single().interactable);
         Assert.False(Host.FindActive<Button>("GroupBtn_ShangZhen")[2].interactable);
 

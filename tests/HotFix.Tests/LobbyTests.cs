@@ -159,10 +159,10 @@ public class LobbyTests : World
     }
 
     [Fact]
-    public void TheContinueBoxStartsTheSavedFightWithTheGroupsSkills()
+    public void TheContinueBoxStartsTheSavedFightWithItsScenesSkillRules()
     {
+        System.IO.File.WriteAllText(GameData.RunTimeFilePath, "{\"m_nSceneSN\": 12, \"m_nCurCopeSceneIndex\": 2}");
         LogIn();
-        Data.m_aSaveRunTimeData = new SaveRunTimeData { m_nSceneSN = 11, m_nCurCopeSceneIndex = 2 };
         Host.Command("scene 3");
         Host.Wait(2f);
         Host.Command("click chuangguan_Button");
@@ -170,8 +170,8 @@ public class LobbyTests : World
         Assert.False(WindowShown("UI_HotFix_ChuangGuan"));
         Host.Command("click OK");
         Host.Wait(0.2f);
-        Assert.Equal(2, PublicConst.m_nCurCopeSceneIndex);
-        Assert.Equal(Data.GetCurSelectSkill().ToArray(), FightSkills());
-        AssertFightStarted("MainGame_WuJin");
+        Assert.Equal(new[] { 12, 2 }, new[] { PublicConst.m_aCurCopeScene.m_nSN, PublicConst.m_nCurCopeSceneIndex });
+        Assert.Equal(new[] { 1001, 0, 0, 0 }, FightSkills());
+        AssertFightStarted("MainGame_Boss");
     }
 }

@@ -17,12 +17,27 @@ public class LoginTests : World
         Assert.Equal(1000, Data.GoldNum);
         Assert.Equal(100, Data.DiamondNum);
         Assert.Equal(8, Data.m_aSaveData.ltUnLoackSkillLv.Count);
-        Assert.Equal(new[] { 3001, 3002 }, Data.GetTalentDataBySkillSN(1001).ConvertAll(t => t.nTalentSN));
+        AssertSkillsAsSent();
         Assert.Equal(new List<int> { 1001, 1002, 1003, 1004 }, Data.GetCurSelectSkill());
         Assert.Equal(3, Data.m_aSaveData.ltHeroSaveData.Count);
         Assert.Equal(1, Data.SelectHeroSN);
         Assert.Equal(10, Data.GetItemSaveData(2001).nNum);
         Assert.Equal(2, Data.m_aSaveData.m_aChuangguanLv.nLv);
+
+        Host.Command("scene 2");
+        WaitFor(() => Host.FindActive<Button>("Text_EnterBtn").Count > 0);
+        Host.Command("click Text_EnterBtn");
+        WaitFor(() => Current<HotFixMainGameSceneLogic>() != null);
+        AssertSkillsAsSent();
+    }
+
+    /// <summary>Each skill's talents and the unlocked list are what the game server sent.</summary>
+    private static void AssertSkillsAsSent()
+    {
+        var aSent = Host.Game.Accounts.GetByOpenId(Data.GetOpenId()).aData;
+        foreach (var aSkill in aSent.skills)
+            Assert.Equal(aSkill.talents.ConvertAll(t => (t.sn, t.step)), Data.GetTalentDataBySkillSN(aSkill.sn).ConvertAll(t => (t.nTalentSN, t.nStep)));
+        Assert.Equal(aSent.unlockSkills, Data.m_aSaveData.ltRandomSkill);
     }
 
     [Fact]

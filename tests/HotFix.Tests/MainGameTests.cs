@@ -89,7 +89,7 @@ public class MainGameTests : World
         var ltTalent = Texts("Talent_Name");
         Assert.Equal("天罚增幅×2", ltTalent[0]);
         Assert.Contains(ltBuff[0].m_strBuffName + "×2", ltTalent);
-        Assert.Equal(9 + 10, ltTalent.Count);
+        Assert.Equal(9 + 8, ltTalent.Count); // buff rows, and two talents each of skills 1001..1004 as the server sent
 
         aGameData.OpenBG = true;
         aGameData.m_aSaveData.bShake = false;

@@ -86,11 +86,16 @@ public class ScreensTests : World
         var aManager = Singleton<ChallengeDataManager>.Instance;
         Host.Command("click tiaozhan_Button");
         Assert.Equal("正向：攻击+10%负向：移速-10%达成条件：击败首领", Shown("Text", 2));
-        int nOwned = Owned(9002);
-        Host.Command("click Challenge_ChallengeItem 3"); // finished
-        Assert.True(Owned(9002) > nOwned);
+        Design.m_aDesign.Reward.Find(r => r.m_nSN == 9002).ltReward.RemoveAll(k => k.m_nKey != 1005);
+        int nCards = Data.GetSkillCardNumBySN(1005);
+        Host.Command("click Challenge_ChallengeItem 3"); // finished; two rolls of 3 cards of skill 1005
+        Assert.Equal(nCards + 6, Data.GetSkillCardNumBySN(1005));
+        Assert.Null(Data.GetItemSaveData(1005));
         Assert.DoesNotContain(aManager.m_ltChallengeData, c => c.nID == 3);
         Assert.Empty(Host.FindActive<Button>("Challenge_ChallengeItem"));
+        Host.Command("scene 3");
+        Host.Wait(2f);
+        Assert.DoesNotContain(aManager.m_ltChallengeData, c => c.nID == 3);
 
         Host.Command("click tiaozhan_Button");
         Host.Command("click Challenge_ChallengeItem 2"); // wants 1006, not in the current group

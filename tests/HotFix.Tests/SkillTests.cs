@@ -93,9 +93,9 @@ public class SkillTests : World
     }
 
     [Fact]
-    public void AnUpgradeTakesTheClickedCardsLevelAndCostAndIsSaved()
+    public void AnUpgradeTakesTheClickedCardsOrSlotsLevelAndCostAndIsSaved()
     {
-        OpenSkillWindow(() => { Skill(1007).nLv = 2; Skill(1007).nNum = 5; });
+        OpenSkillWindow(() => { Skill(1007).nLv = 2; Skill(1007).nNum = 5; Skill(1001).nNum = 3; });
         Press(Card("充能护盾"), "ButtonGroup_ShengJi");
         Assert.Equal(new[] { 3, 0, 600 }, new[] { Skill(1007).nLv, Skill(1007).nNum, Data.GoldNum });
         Assert.Equal(3, Saved(1007).nLv);
@@ -103,6 +103,12 @@ public class SkillTests : World
         Assert.Equal("600", Shown("JinBi_Text"));
         Assert.True(Active(Card("充能护盾"), "ButtonGroup_TuPo")); // level 3 is a break level
         Assert.False(Active(Card("充能护盾"), "ButtonGroup_ShengJi"));
+
+        // The panel's upgrade acts on the skill a loadout slot put there, not the highlighted card.
+        Host.Command("click " + Card("充能护盾").name);
+        Host.Command("click Skill1Button");
+        Host.Command("click CurSkill_ButtonShengJi");
+        Assert.Equal(new[] { 2, 0, 3, 300 }, new[] { Skill(1001).nLv, Skill(1001).nNum, Skill(1007).nLv, Data.GoldNum });
     }
 
     [Fact]

@@ -10,13 +10,13 @@ using Xunit;
 /// <summary>A fresh run of the program for each test: every singleton, scene object and hook dropped.</summary>
 public abstract class World : IDisposable
 {
+    /// <summary>The test's own folder for the player's prefs and saves: each test starts with none.</summary>
+    protected readonly string m_strDir = Directory.CreateTempSubdirectory("hotfix-tests").FullName;
+
     protected World()
     {
-        string strDir = Path.Combine(Path.GetTempPath(), "hotfix-tests");
-        Directory.CreateDirectory(strDir);
-        PlayerPrefs.FilePath = Path.Combine(strDir, "prefs.txt");
-        File.Delete(PlayerPrefs.FilePath);
-        GameData.SaveFilePath = Path.Combine(strDir, "save.json");
+        PlayerPrefs.FilePath = Path.Combine(m_strDir, "prefs.txt");
+        GameData.SaveFilePath = Path.Combine(m_strDir, "save.json");
         Restart();
     }
 
@@ -77,5 +77,5 @@ public abstract class World : IDisposable
         return HotFixSingleton<HotFixLogicManager>.Instance.m_aCurSceneLogic as T;
     }
 
-    public virtual void Dispose() { }
+    public virtual void Dispose() { Directory.Delete(m_strDir, true); }
 }
