@@ -877,7 +877,8 @@ namespace HotFix
         /// </summary>
         private void SetRightInitData()
         {
-            m_nCurShowSN = m_aCurSelectSkill.m_nSN;            SkillData m_aSkillData = Singleton<GameRunTimeData>.Instance.GetSkillDataBySN(m_aCurSelectSkill.m_nSN);
+            m_nCurShowSN = m_aCurSelectSkill.m_nSN;
+            SkillData m_aSkillData = Singleton<GameRunTimeData>.Instance.GetSkillDataBySN(m_aCurSelectSkill.m_nSN);
             m_aCurSkill_Icon.sprite = Singleton<UIManager>.Instance.SetSpriteFromSpriteAtlas(m_aSkillData.SkillIconPath);
             m_aCurSkill_Name.text = m_aSkillData.m_strSkillName;
             m_aCurSkill_CD.text = m_aSkillData.m_fCD.ToString() + "s";
