@@ -268,6 +268,7 @@ namespace HotFix
             List<ItemSaveData> ltTemp = Singleton<GameData>.Instance.SortItemSaveData();
             if (ltTemp == null)
             {
+                m_aBag_SelectItem.SetActive(false);
                 return;
             }
 

@@ -97,8 +97,9 @@ namespace HotFix
                 }
                 else
                 {
-                    // 天赋随机
-                    var ltTemp = ltSkillTemp[(T_Quality)nW];
+                    // 天赋随机; a quality with no unlocked talent gives nothing
+                    if (!ltSkillTemp.TryGetValue((T_Quality)nW, out var ltTemp))
+                        continue;
                     int nTalentIndex = UnityEngine.Random.Range(0, ltTemp.Count);
                     // 随机到的天赋
                     DesignTalentData aDesignDataTalentDataTemp = ltTemp[nTalentIndex];

@@ -35,7 +35,7 @@ namespace HotFix
             a.OnDelayTimeEvent = callback;
             a.fTime = fTime;
             a.ags = ags;
-            a.OnDelayTimeName = callback.ToString();
+            a.OnDelayTimeName = callback.Method.Name;
             ltCacheDelayTimeData.Add(a);
         }
 

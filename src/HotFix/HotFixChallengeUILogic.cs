@@ -50,7 +50,7 @@ namespace HotFix
                 Singleton<ChallengeDataManager>.Instance.GetChallengeReward(nID);
                 return;
             }
-            switch (aData.m_aFinishCondition.m_eChallengeCopeType)
+            switch (aData.m_aFinishCondition?.m_eChallengeCopeType ?? ChallengeCopeType.Wuqi)
             {
                 case ChallengeCopeType.Wuqi:
                     PublicConst.m_aCurCopeScene = Singleton<GameRunTimeData>.Instance.ltWujingCopeSceneData.Find(aScene => aScene.m_eCopeSceneType == T_CopeSceneType.E_CT_WeaponCope);

@@ -107,12 +107,12 @@ namespace HotFix
         /// </summary>
         public void SetData(string sCaoPath)
         {
-            // An empty slot: only the frame sprite changes. The lock image's visibility is left as
-            // it was.
+            // An empty slot: the frame sprite changes, and no gem, name or lock shows.
             eThreeSetDataType = CurSkillTianFuItemThreeSetDataType.Two;
             m_aTianFuItem_Cao.sprite = Singleton<UIManager>.Instance.SetSpriteFromSpriteAtlas(sCaoPath);
             m_aTianFuItem_BaoShi.gameObject.SetActive(false);
             m_aTianFuItem_Name.gameObject.SetActive(false);
+            m_aTianFuItem_Suo.gameObject.SetActive(false);
         }
 
         /// <summary>

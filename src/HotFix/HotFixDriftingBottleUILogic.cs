@@ -18,6 +18,7 @@ namespace HotFix
         /// 漂流瓶对象列表
         /// </summary>
         List<HotFixDriftingBottleItem> m_ltHotFixDriftingBottleItem = new List<HotFixDriftingBottleItem>();
+        static System.Random m_aRandom = new System.Random();
 
         /// <summary>
         /// Created and initialised when the view finishes loading; it is reopened with a new reward
@@ -141,10 +142,9 @@ namespace HotFix
             //随机不满4个的时候再增加
             while (GameData.Instance.m_aSaveData.m_ltDriftingBottleSaveData.Count < 4)
             {
-                // A fresh Random per loop is seeded from the clock, so bottles made in the same
-                // tick may roll the same value. The roll is rounded to 4 places, for example
-                // 0.73519 becomes 0.7352.
-                double probability = System.Math.Round(new System.Random().NextDouble(), 4);
+                // One generator serves every bottle, so bottles made in the same tick roll apart.
+                // The roll is rounded to 4 places, for example 0.73519 becomes 0.7352.
+                double probability = System.Math.Round(m_aRandom.NextDouble(), 4);
                 int nItemSN = 0;
                 // The first threshold the roll exceeds picks the bottle type. Thresholds are
                 // walked in list order, so they need to be in descending order for every entry to

@@ -22,7 +22,7 @@ namespace HotFix
 
         /// <summary>
         /// Holds the last computed value of each stat. SetData overwrites only the stat for its
-        /// type.
+        /// type, from its design value.
         /// </summary>
         float shengming;
         float gongji;
@@ -108,12 +108,7 @@ namespace HotFix
                 case T_BaseCharacterAttribute.BCA_RecoverMp://回能
                     m_aDetails_Name.text = Localization.Get("IDS_HeroAtt_HuiNeng");
 
-                    // A zero design value keeps the previous huineng instead of resetting it. This
-                    // is a stored field, so a reused item carries over its old value.
-                    if (aDesignPlayerPawnData.m_nRevertMp != 0)
-                    {
-                        huineng = aDesignPlayerPawnData.m_nRevertMp;
-                    }
+                    huineng = aDesignPlayerPawnData.m_nRevertMp;
                     huineng = HeroUpAtt(T_BaseCharacterAttribute.BCA_RecoverMp, huineng);
 
                     m_aDetails_Value.text = (huineng * 100) + "%";
@@ -121,12 +116,7 @@ namespace HotFix
                 case T_BaseCharacterAttribute.BCA_Crit://暴击
                     m_aDetails_Name.text = Localization.Get("IDS_HeroAtt_BaoJi");
 
-                    // The same carry-over applies as for huineng: a zero crit keeps the last
-                    // baoji.
-                    if (aDesignPlayerPawnData.m_nCrit != 0)
-                    {
-                        baoji = aDesignPlayerPawnData.m_nCrit;
-                    }
+                    baoji = aDesignPlayerPawnData.m_nCrit;
                     baoji = HeroUpAtt(T_BaseCharacterAttribute.BCA_Crit, baoji);
 
                     m_aDetails_Value.text = (baoji * 100) + "%";

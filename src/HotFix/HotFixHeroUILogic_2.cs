@@ -371,8 +371,7 @@ namespace HotFix
 
         private void SortSkillItemData(List<HeroCardData> lt)
         {
-            // Unlocked heroes come first, and each group is ordered by ascending SN. The comparer
-            // never returns 0, not even for an item compared with itself.
+            // Unlocked heroes come first, and each group is ordered by ascending SN.
             lt.Sort((HeroCardData a, HeroCardData b) => {
                 if (a.bUnLock && !b.bUnLock)
                 {
@@ -384,14 +383,7 @@ namespace HotFix
                 }
                 else
                 {
-                    if (a.nSN <= b.nSN)
-                    {
-                        return -1;
-                    }
-                    else
-                    {
-                        return 1;
-                    }
+                    return a.nSN.CompareTo(b.nSN);
                 }
             });
         }
@@ -452,13 +444,13 @@ namespace HotFix
         /// </summary>
         private void OnGroupBtn_ShengJiClickEvent(int sn, bool arg1, bool arg2, float item, float gold)
         {
-            // Enforces the world level cap. The level compared is the selected list item's hero,
-            // or the first listed hero when no item is selected.
+            // Enforces the world level cap for the hero that gains the level, m_nCurSN (the first
+            // listed hero when no item is selected).
             var aSD = Singleton<GameRunTimeData>.Instance.GetCurDesignWordLv();
             HeroSaveData aHD = new HeroSaveData();
             if (m_aCurSelectHeroItem != null)
             {
-                aHD = Singleton<GameData>.Instance.GetHeroBySN(m_aCurSelectHeroItem.m_nSN);
+                aHD = Singleton<GameData>.Instance.GetHeroBySN(m_nCurSN);
             }
             else
             {

@@ -73,8 +73,7 @@ namespace HotFix
 
     
         /// <summary>
-        /// Both nState branches go to the main game; a nonzero state is handled the same way as
-        /// success.
+        /// nState 0 goes to the main game; a nonzero (failed) state starts the login scene again.
         /// </summary>
         void OnHandleLogin(HotFixIEngineCommandData cmd)
 	    {
@@ -90,7 +89,7 @@ namespace HotFix
 		    else
 		    {
 			    //登录失败
-			    HotFixSingleton<HotFixLogicManager>.Instance.ChangeToSceneByType((int)HotFixT_LogicSceneType.E_Main);
+			    HotFixSingleton<HotFixLogicManager>.Instance.ChangeToSceneByType((int)HotFixT_LogicSceneType.E_Login);
 		    }
      
 	    }

@@ -76,12 +76,13 @@ namespace HotFix
             DesignPlayerPawnData aDesignPlayerPawnData= Singleton<GameRunTimeData>.Instance.m_aAllHeroData[nSN];
             m_aHero_Icon.sprite = Singleton<UIManager>.Instance.SetSpriteFromSpriteAtlas(aDesignPlayerPawnData.m_aStrIcon);
             m_aHero_Icon.color = Color.white;
-            // Unowned heroes are drawn as a black silhouette with no level; progress and cost are
-            // left as set by the reset above.
+            // Unowned heroes are drawn as a black silhouette with no level and no progress.
             if (!bHave)
              {
                 m_aHero_Icon.color = Color.black;
                 m_aHero_Lv.gameObject.SetActive(false);
+                m_aHero_Slider.gameObject.SetActive(false);
+                m_aHero_Slider_Num.gameObject.SetActive(false);
                 return;
              }
            m_aHero_Lv.gameObject.SetActive(true);
@@ -91,10 +92,11 @@ namespace HotFix
             {
                 m_aHero_Lv.text = aHeroSaveData.nLv.ToString();
             }
-            // Heroes without an upgrade table stop here, leaving the slider and cost from whatever
-            // the cell last showed.
+            // Heroes without an upgrade table stop here, with no progress shown.
             if (aDesignPlayerPawnData.ltUpItem == null)
             {
+                m_aHero_Slider.gameObject.SetActive(false);
+                m_aHero_Slider_Num.gameObject.SetActive(false);
                 return;
             }
             // Level is 1-based, so level 1 reads entry 0; entry 0 holds the gold cost and entry 1

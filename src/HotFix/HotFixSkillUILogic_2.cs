@@ -187,12 +187,15 @@ namespace HotFix
             SetRightData(0);
         }
         /// <summary>
-        /// n is a loadout slot index from 0 to 3. If the slot is empty the stored SN is 0, and that
-        /// 0 is passed on as a skill SN.
+        /// n is a loadout slot index from 0 to 3. An empty slot (SN 0, or none stored) leaves the
+        /// panel as it is.
         /// </summary>
         private void SetRightData(int n)
         {
-            int sn = Singleton<GameData>.Instance.GetCurSelectSkill()[n];
+            List<int> ltGroup = Singleton<GameData>.Instance.GetCurSelectSkill();
+            if (n >= ltGroup.Count || ltGroup[n] == 0)
+                return;
+            int sn = ltGroup[n];
             SetRightData_2(sn);
         }
         /// <summary>
@@ -745,14 +748,7 @@ namespace HotFix
                     }
                     else
                     {
-                        if (a.m_aSkillData.m_nSN <= b.m_aSkillData.m_nSN)
-                        {
-                            return -1;
-                        }
-                        else
-                        {
-                            return 1;
-                        }
+                        return a.m_aSkillData.m_nSN.CompareTo(b.m_aSkillData.m_nSN);
                     }
 
                 }

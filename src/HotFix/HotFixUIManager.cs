@@ -91,14 +91,14 @@ namespace HotFix
         }
 
         /// <summary>
-        /// Each Release calls Close, which removes the window from m_ltUIBase during this forward
-        /// loop, so later entries shift down and some are skipped before the Clear.
+        /// Each Release calls Close, which removes the window from m_ltUIBase, so the loop walks a
+        /// copy of the list.
         /// </summary>
         public void Release()
         {
-            for (int i = 0; i < m_ltUIBase.Count; i++)
+            foreach (HotFixUIBase aUI in m_ltUIBase.ToArray())
             {
-                m_ltUIBase[i].Release();
+                aUI.Release();
             }
 
             m_ltUIBase.Clear();

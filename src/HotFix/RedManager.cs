@@ -136,7 +136,7 @@ namespace HotFix
                     return temp;
                 }
             }
-            return null;
+            return temp;
         }
 
         /// <summary>

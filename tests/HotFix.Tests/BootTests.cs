@@ -98,10 +98,15 @@ public class DelayEventTests : World
         aBase.Tick(0f);
         Assert.Equal("late", ltFired[1]);
 
+        aBase.AddDelayTimeEvent(Kept, 0f, "kept");
         aBase.AddDelayTimeEvent(aFirst, 0f, "gone");
-        aBase.DelOneDelayTimeEvent(aFirst.ToString());
+        aBase.DelOneDelayTimeEvent(aFirst.Method.Name);
         aBase.Tick(1f);
         aBase.Tick(1f);
         Assert.Equal(2, ltFired.Count);
+        Assert.Equal("kept", m_strKept);
     }
+
+    private static string m_strKept;
+    private static void Kept(object o) { m_strKept = (string)o; }
 }

@@ -32,6 +32,7 @@ public class HeroTests : World
         Assert.Equal(new[] { "Hero_2", "Hero_3", "Hero_1" }, ltIcons.Select(i => i.sprite.name));
         Assert.Equal(Color.black, ltIcons[2].color);
         Assert.Equal(new[] { "1", "2" }, All("Hero_Lv"));
+        Assert.Equal(2, All("Hero_Slider_Num").Length); // no progress on the unowned card
         Assert.Equal("法师", Shown("Right_Hero_Name"));
         Assert.Equal("下一级攻击", Shown("NextLevel_Name"));
 

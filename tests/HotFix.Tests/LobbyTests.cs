@@ -129,6 +129,8 @@ public class LobbyTests : World
     {
         ToLobby();
         var aRed = HotFixSingleton<RedManager>.Instance;
+        int nRoot = -1;
+        aRed.SetRedPointNodeCallBack(RedConstant.redLobby, n => nRoot = n.pointNum, false);
         aRed.SetInvoke(RedConstant.redTaskEveryday, 2);
         aRed.SetInvoke(RedConstant.redTaskMain, 1);
         Assert.Equal("3", Badge("lanhuo_Button"));
@@ -138,6 +140,7 @@ public class LobbyTests : World
         Assert.Null(Badge("lanhuo_Button"));
         aRed.SetInvoke(RedConstant.redHero, 7);
         Assert.Equal("7", Badge("hero_Button"));
+        Assert.Equal(7 + Data.GetCanUpSkillNum(), nRoot);
         aRed.SetInvoke("Lobby.nothing", 5);
         Assert.Equal("7", Badge("hero_Button"));
     }

@@ -61,6 +61,12 @@ public class ScreensTests : World
         Assert.Equal(5, Data.GetTalentDataBySkillSN(1001).Single(t => t.nTalentSN == 3001).nStep);
         Assert.Equal(nDust + 20 * 40, Data.m_aSaveData.nTalentDust);
         Assert.Equal("确定", ChestLabel().text);
+        Host.Command("click Button");
+
+        Design.m_aConfigData.m_aBaoXiangW.ltBaoXiangW = new List<float> { 1, 0, 0, 0, 0 }; // no white talent unlocked
+        Host.Command("click kaibao_Button");
+        Assert.Empty(Host.FindActive<Transform>("BXTianfu"));
+        Assert.Equal(nDust + 20 * 40, Data.m_aSaveData.nTalentDust);
     }
 
     [Fact]
@@ -103,6 +109,7 @@ public class ScreensTests : World
         Assert.Null(aManager.m_aCurChallengeData);
         Host.Command("click OK");
 
+        aManager.m_ltChallengeData.Find(c => c.nID == 1).m_aFinishCondition = null; // none: a weapon fight
         Host.Command("click tiaozhan_Button");
         Host.Command("click Challenge_ChallengeItem 1");
         Host.Wait(0.3f);

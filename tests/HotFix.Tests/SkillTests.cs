@@ -87,6 +87,9 @@ public class SkillTests : World
 
         Host.Command("click Skill3Button");
         Assert.Equal("能量涌动", Shown("CurSkill_Name"));
+        Data.GetCurSelectSkill()[3] = 0;
+        Host.Command("click Skill4Button"); // an empty slot leaves the panel
+        Assert.Equal("能量涌动", Shown("CurSkill_Name"));
         Host.Command("toggle Toggle_TianFu on");
         Host.Command("toggle Toggle_TianFu off");
         Assert.Empty(Host.FindActive<Transform>("CurSkill_Content"));
