@@ -385,7 +385,7 @@ namespace HotFix
             m_ltHotFixWorldLvItem.Add(finalItem);
             // Shifts the content by 300 per level above the current one. For example, 10 saved
             // levels at current level 3 gives y = (10 - 3) * 300 = 2100.
-            m_aWorldLv_Content.transform.rectTransform().anchoredPosition = new Vector2(0, (Singleton<GameData>.Instance.m_aSaveData.m_ltWorldSaveData.Count - Singleton<GameData>.Instance.m_aSaveData.m_aWorldSaveData.nLv) * 300);
+            m_aWorldLv_Content.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, (Singleton<GameData>.Instance.m_aSaveData.m_ltWorldSaveData.Count - Singleton<GameData>.Instance.m_aSaveData.m_aWorldSaveData.nLv) * 300);
         }
 
         /// <summary>

@@ -208,11 +208,6 @@ public class ResouceLoadManager : Singleton<ResouceLoadManager>
     public void ClearSpawn() { }
 }
 
-public static class TransformExtensions
-{
-    public static RectTransform rectTransform(this Transform aTransform) { return (RectTransform)aTransform; }
-}
-
 /// <summary>The host's scrolling list: one placeholder cell per entry under its Content child (no pooling).</summary>
 public class LoopScrollRect : MonoBehaviour
 {
