@@ -11,9 +11,6 @@ namespace Proto.HotFix {
   /// 登录返回
   /// </summary>
   public sealed partial class ResPlayerLogin_S2C : pb::IMessage {
-    /// <summary>
-    /// The type is ResPlayerLogin_S2C even though the file is named ReqPlayerLogin_S2C.
-    /// </summary>
     private static readonly pb::MessageParser<ResPlayerLogin_S2C> _parser = new pb::MessageParser<ResPlayerLogin_S2C>(() => new ResPlayerLogin_S2C());
 
     /// <summary>Field number for the "Status" field.</summary>

@@ -11,9 +11,6 @@ namespace Proto.HotFix {
   /// 技能刷新
   /// </summary>
   public sealed partial class SkillUpdate_S2C : pb::IMessage {
-    /// <summary>
-    /// The class name here differs from the file name; the parser creates SkillUpdate_S2C.
-    /// </summary>
     private static readonly pb::MessageParser<SkillUpdate_S2C> _parser = new pb::MessageParser<SkillUpdate_S2C>(() => new SkillUpdate_S2C());
 
     /// <summary>Field number for the "SkillInfoData" field.</summary>
