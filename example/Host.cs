@@ -44,7 +44,7 @@ public static class Host
             return;
         Console.WriteLine("[host] fight scene " + aFight.strSceneName);
         SceneManager.LoadScene(aFight.strSceneName);
-        U3DToHotFixHelp.ChangeToSceneByType(1);
+        U3DToHotFixHelp.ChangeToSceneByType((int)HotFixT_LogicSceneType.E_Fight);
     }
 
     /// <summary>One frame of the host: scene load, network results, hot-fix update, host commands.</summary>

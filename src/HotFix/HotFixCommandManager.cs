@@ -128,8 +128,7 @@ namespace HotFix
 		{
 			bool bRet= false ;
 
-            // The literal 2 here matches COMMANDMANAGER_NUM_QUEUES.
-            if (m_nActiveQueue >= 0 && m_nActiveQueue < 2)
+            if (m_nActiveQueue >= 0 && m_nActiveQueue < COMMANDMANAGER_NUM_QUEUES)
             {
                 List<HotFixCommandListenerDeleagate> tempList = null;
                 m_lCommandListeners.TryGetValue(type, out tempList);

@@ -88,7 +88,7 @@ namespace HotFix
             }
             else
             {
-                U3DToHotFixHelp.ChangeToSceneByType(3);
+                U3DToHotFixHelp.ChangeToSceneByType((int)HotFixT_LogicSceneType.E_Lobby);
             }
                 
 

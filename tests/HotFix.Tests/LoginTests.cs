@@ -91,14 +91,14 @@ public class LoginTests : World
     {
         var aItems = new ItemUpdate_S2C();
         aItems.ItemInfoData.Add(new ItemInfoVO { Sn = 2002, Num = 42 });
-        U3DToHotFixHelp.OnHandleMessage(new NetEngine.MSGProtoBuf { IntMsgId = 51, Bytes = HotFixTools.NetMessageToBytes(aItems) });
+        U3DToHotFixHelp.OnHandleMessage(new NetEngine.MSGProtoBuf { IntMsgId = (int)HotFixCmdEnum.ItemUpdateS2C, Bytes = HotFixTools.NetMessageToBytes(aItems) });
         Assert.Equal(42, Data.GetItemSaveData(2002).nNum);
 
         var aSkills = new SkillUpdate_S2C();
         var aSkill = new SkillInfoVO { Sn = 1005, Lv = 4, Num = 7, BreakLv = 1, SoltNum = 2 };
         aSkill.TalentData.Add(new SubTalentDataVO { NTalentSN = 3010, NStep = 3 });
         aSkills.SkillInfoData.Add(aSkill);
-        U3DToHotFixHelp.OnHandleMessage(new NetEngine.MSGProtoBuf { IntMsgId = 53, Bytes = HotFixTools.NetMessageToBytes(aSkills) });
+        U3DToHotFixHelp.OnHandleMessage(new NetEngine.MSGProtoBuf { IntMsgId = (int)HotFixCmdEnum.SkillUpdateS2C, Bytes = HotFixTools.NetMessageToBytes(aSkills) });
         Assert.Equal(4, Data.GetSkillLvBySN(1005));
         Assert.Equal(7, Data.GetSkillCardNumBySN(1005));
         Assert.Equal(1, Data.GetSkillBreakLvBySN(1005));
