@@ -201,17 +201,17 @@ namespace HotFix
             m_aSelectItem_Type.text = stype;
 
             // Uses the first save entry with this SN. If the player owns none, the count shows 0.
-            int num = 0;
+            int nNum = 0;
             for (int i = 0; i < Singleton<GameData>.Instance.m_aSaveData.m_ltItemSaveData.Count; i++)
             {
                 if (Singleton<GameData>.Instance.m_aSaveData.m_ltItemSaveData[i].nSN == sn)
                 {
-                    num = Singleton<GameData>.Instance.m_aSaveData.m_ltItemSaveData[i].nNum;
+                    nNum = Singleton<GameData>.Instance.m_aSaveData.m_ltItemSaveData[i].nNum;
                     break;
                 }
             }
 
-            m_aSelectItem_Num.text = num.ToString();
+            m_aSelectItem_Num.text = nNum.ToString();
             // When a description is null, the old text stays, so the panel can keep text from the
             // item shown before.
             if (pDesignData.strDescribe != null)

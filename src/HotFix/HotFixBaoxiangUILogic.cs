@@ -113,10 +113,10 @@ namespace HotFix
                     }
                     else
                     {
-                        float xx = (aDesignDataTalentDataTemp.ltMaxValue[aDesignDataTalentDataTemp.ltMaxValue.Count - 1] - aDesignDataTalentDataTemp.ltMinValue[aDesignDataTalentDataTemp.ltMinValue.Count - 1]) / nDev;
+                        float fStepCount = (aDesignDataTalentDataTemp.ltMaxValue[aDesignDataTalentDataTemp.ltMaxValue.Count - 1] - aDesignDataTalentDataTemp.ltMinValue[aDesignDataTalentDataTemp.ltMinValue.Count - 1]) / nDev;
                         // 负数没有意义
-                        int zmin = (int)System.Math.Abs(xx);
-                        int nStep = UnityEngine.Random.Range(0, zmin + 1);
+                        int nMaxStep = (int)System.Math.Abs(fStepCount);
+                        int nStep = UnityEngine.Random.Range(0, nMaxStep + 1);
                         m_aData.nStep = nStep;
                         lt.Add(m_aData);
                         // 比较

@@ -135,10 +135,10 @@ namespace HotFix
                  
                 GameObject aObj = Singleton<ResouceLoadManager>.Instance.LoadObj(strChallengeComPath);
                 aObj.transform.SetParent(m_aContent, false);
-                HotFixChallengeItemDev aResultPanel = new HotFixChallengeItemDev(aObj.transform);
-                aResultPanel.OnClickBtnEvent = OnClickBtnEvent;
-                aResultPanel.DevInit(aChallengeData);
-                ltChallengeItemDev.Add(aResultPanel);
+                HotFixChallengeItemDev aChallengeItemDev = new HotFixChallengeItemDev(aObj.transform);
+                aChallengeItemDev.OnClickBtnEvent = OnClickBtnEvent;
+                aChallengeItemDev.DevInit(aChallengeData);
+                ltChallengeItemDev.Add(aChallengeItemDev);
             }
         }
         /// <summary>

@@ -73,12 +73,12 @@ namespace HotFix
             {
                 // The leading zero is removed from each part. For example, 01:05:09 shows as
                 // 1小时5分9秒; hh wraps at 24, so the days part is not shown.
-                string text = System.Text.RegularExpressions.Regex.Replace(m_aTimeSpan.ToString(@"hh"), "^0?", "");
-                string text2 = System.Text.RegularExpressions.Regex.Replace(m_aTimeSpan.ToString(@"mm"), "^0?", "");
-                string text3 = System.Text.RegularExpressions.Regex.Replace(m_aTimeSpan.ToString(@"ss"), "^0?", "");
+                string strHours = System.Text.RegularExpressions.Regex.Replace(m_aTimeSpan.ToString(@"hh"), "^0?", "");
+                string strMinutes = System.Text.RegularExpressions.Regex.Replace(m_aTimeSpan.ToString(@"mm"), "^0?", "");
+                string strSeconds = System.Text.RegularExpressions.Regex.Replace(m_aTimeSpan.ToString(@"ss"), "^0?", "");
 
 
-                m_aRemainingTime.text = string.Format(text + "小时" + text2 + "分" + text3 + "秒");
+                m_aRemainingTime.text = string.Format(strHours + "小时" + strMinutes + "分" + strSeconds + "秒");
             }
 
 

@@ -37,52 +37,52 @@ namespace HotFix
 
                 if (aItemData != null)
                 {
-                    var aHotFixTuoXieItem = new HotFixHengItem(Singleton<ResouceLoadManager>.Instance.LoadObj("Assets/Art/pgbundle/UI/package_hotfix_chuangguan/HengItem.prefab", m_aHengContent.transform).transform);
+                    var aHotFixHengItem = new HotFixHengItem(Singleton<ResouceLoadManager>.Instance.LoadObj("Assets/Art/pgbundle/UI/package_hotfix_chuangguan/HengItem.prefab", m_aHengContent.transform).transform);
 
 
-                    aHotFixTuoXieItem.SetData(aItemData.IconPath, ltNum != null ? ltNum[i] : 1);
+                    aHotFixHengItem.SetData(aItemData.IconPath, ltNum != null ? ltNum[i] : 1);
 
-                    m_ltHotFixHengItem.Add(aHotFixTuoXieItem);
+                    m_ltHotFixHengItem.Add(aHotFixHengItem);
                 }
                 else
                 {
                     SkillData aSkillData = Singleton<GameRunTimeData>.Instance.GetDesignDataBaseBySN<SkillData>(T_DesignData.E_SkillConfig, ltSN[i]);
                     if (aSkillData != null && ltNum != null)
                     {
-                        var aHotFixTuoXieItem = new HotFixHengItem(Singleton<ResouceLoadManager>.Instance.LoadObj("Assets/Art/pgbundle/UI/package_hotfix_chuangguan/HengItem.prefab", m_aHengContent.transform).transform);
+                        var aHotFixHengItem = new HotFixHengItem(Singleton<ResouceLoadManager>.Instance.LoadObj("Assets/Art/pgbundle/UI/package_hotfix_chuangguan/HengItem.prefab", m_aHengContent.transform).transform);
 
-                        aHotFixTuoXieItem.SetData(aSkillData.SkillIconPath,ltNum[i]);
-                        m_ltHotFixHengItem.Add(aHotFixTuoXieItem);
+                        aHotFixHengItem.SetData(aSkillData.SkillIconPath,ltNum[i]);
+                        m_ltHotFixHengItem.Add(aHotFixHengItem);
                     }
                     else if (aSkillData != null)
                     {
-                        var aHotFixTuoXieItem = new HotFixHengItem(Singleton<ResouceLoadManager>.Instance.LoadObj("Assets/Art/pgbundle/UI/package_hotfix_chuangguan/HengItem.prefab", m_aHengContent.transform).transform);
+                        var aHotFixHengItem = new HotFixHengItem(Singleton<ResouceLoadManager>.Instance.LoadObj("Assets/Art/pgbundle/UI/package_hotfix_chuangguan/HengItem.prefab", m_aHengContent.transform).transform);
 
-                        aHotFixTuoXieItem.SetData(aSkillData.SkillIconPath,1);
-                        m_ltHotFixHengItem.Add(aHotFixTuoXieItem);
+                        aHotFixHengItem.SetData(aSkillData.SkillIconPath,1);
+                        m_ltHotFixHengItem.Add(aHotFixHengItem);
                     }
                     else
                     {
                         BuffDataBase aBuffData = Singleton<GameRunTimeData>.Instance.GetDesignDataBaseBySN<BuffDataBase>(T_DesignData.E_Buff, ltSN[i]);
                         if (aBuffData != null)
                         {
-                            var aHotFixTuoXieItem = new HotFixHengItem(Singleton<ResouceLoadManager>.Instance.LoadObj("Assets/Art/pgbundle/UI/package_hotfix_chuangguan/HengItem.prefab", m_aHengContent.transform).transform);
+                            var aHotFixHengItem = new HotFixHengItem(Singleton<ResouceLoadManager>.Instance.LoadObj("Assets/Art/pgbundle/UI/package_hotfix_chuangguan/HengItem.prefab", m_aHengContent.transform).transform);
 
                             // The icon path comes from BuffDataRealBase, so the buff record must
                             // be of that type.
-                            aHotFixTuoXieItem.SetData(((BuffDataRealBase)aBuffData).IconPath,1);
-                            m_ltHotFixHengItem.Add(aHotFixTuoXieItem);
+                            aHotFixHengItem.SetData(((BuffDataRealBase)aBuffData).IconPath,1);
+                            m_ltHotFixHengItem.Add(aHotFixHengItem);
                         }
                         else
                         {
                             DesignEnemyPawnData designEnemyPawnData = Singleton<GameRunTimeData>.Instance.GetDesignDataBaseBySN<DesignEnemyPawnData>(T_DesignData.E_DesignEnemyPawnData, ltSN[i]);
                             if (designEnemyPawnData != null)
                             {
-                                var aHotFixTuoXieItem = new HotFixHengItem(Singleton<ResouceLoadManager>.Instance.LoadObj("Assets/Art/pgbundle/UI/package_hotfix_chuangguan/HengItem.prefab", m_aHengContent.transform).transform);
+                                var aHotFixHengItem = new HotFixHengItem(Singleton<ResouceLoadManager>.Instance.LoadObj("Assets/Art/pgbundle/UI/package_hotfix_chuangguan/HengItem.prefab", m_aHengContent.transform).transform);
 
                                 // Enemy entries get an empty sprite path.
-                                aHotFixTuoXieItem.SetData("",1);
-                                m_ltHotFixHengItem.Add(aHotFixTuoXieItem);
+                                aHotFixHengItem.SetData("",1);
+                                m_ltHotFixHengItem.Add(aHotFixHengItem);
                             }
                         }
                     }

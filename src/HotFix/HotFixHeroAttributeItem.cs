@@ -136,13 +136,13 @@ namespace HotFix
         /// 英雄属性升级
         /// </summary>
         /// <returns>The up att.</returns>
-        private float HeroUpAtt(T_BaseCharacterAttribute x,float y)
+        private float HeroUpAtt(T_BaseCharacterAttribute type,float fValue)
         {
             // Sums talent bonuses for levels 0 to lv-1. ltHeroTalentData must hold at least lv
             // entries, or indexing throws.
             if (aDesignPlayerPawnData.ltHeroTalentData == null)
             {
-                return y;
+                return fValue;
             }
             for (int i = 0;i < lv;i++)
             {
@@ -150,15 +150,13 @@ namespace HotFix
                 {
                     // A null entry gives a null key, which never equals the attribute, so that
                     // entry is skipped.
-                    int? type = item?.m_nKey;
-                    int type2 = (int)x;
-                    if (type == type2)
+                    if (item?.m_nKey == (int)type)
                     {
-                        y += item.m_nValue;
+                        fValue += item.m_nValue;
                     }
                 }
             }
-            return y;
+            return fValue;
         }
     }
 }

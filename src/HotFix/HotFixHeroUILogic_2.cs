@@ -185,7 +185,7 @@ namespace HotFix
             m_aCurHero_CardNumber.text = nNum.ToString() + "/" + fShengJiNeed.ToString();
             // Fill ratio of the fragment bar, for example 15 held of 30 needed gives 0.5. It can
             // go above 1 when there are spare fragments, and a need of 0 gives infinity or NaN.
-            m_aCurHero_NumSlider.value = (nNum / (float)fShengJiNeed);
+            m_aCurHero_NumSlider.value = (nNum / fShengJiNeed);
             fNeedItem = fShengJiNeed;
             float fShengJiNeedGold = aMaterial[0].m_nValue;
             fNeedGold = fShengJiNeedGold;

@@ -605,8 +605,7 @@ namespace HotFix
             // Reordering these two lines would change what SelectPlayerSkill holds when the battle
             // starts.
             Singleton<GameRunTimeData>.Instance.SetSelectPlayerSkill();
-              var aTmpList = InitCopeSkill(lt);
-            Singleton<GameRunTimeData>.Instance.SelectPlayerSkill.AddRange(aTmpList);
+            Singleton<GameRunTimeData>.Instance.SelectPlayerSkill.AddRange(InitCopeSkill(lt));
         }
         /// <summary>
         /// This runs after PublicConst.m_eCurSceneType has been set by the caller, so callers must

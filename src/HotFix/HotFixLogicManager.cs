@@ -66,7 +66,7 @@ namespace HotFix
 
         public void DoHandleMessage(MSGProtoBuf msg)
         {
-            int nType = (int)msg.IntMsgId;
+            int nType = msg.IntMsgId;
             if (map_HandleMessage.ContainsKey(nType))
             {
                 foreach (Action<MSGProtoBuf> item in map_HandleMessage[nType])
@@ -249,7 +249,7 @@ namespace HotFix
                     {
                         foreach (Proto.HotFix.SubTalentDataVO subitem in item.TalentData)
                         {
-                            Singleton<GameData>.Instance.AddTalentToSkill(0, (int)item.Sn, (int)subitem.NTalentSN, (int)subitem.NStep);
+                            Singleton<GameData>.Instance.AddTalentToSkill(0, item.Sn, subitem.NTalentSN, subitem.NStep);
                         }
                     }
                 }

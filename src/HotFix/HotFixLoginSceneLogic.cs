@@ -122,7 +122,7 @@ namespace HotFix
               string deviceId = PlayerPrefs.GetString("deviceId");
             // A device id is created only on first run and then kept in PlayerPrefs, so later
             // launches send the same id.
-            if (String.IsNullOrEmpty(deviceId) == true)
+            if (String.IsNullOrEmpty(deviceId))
             {
                 // DateTime.ToBinary gives a 64-bit value from the local time and its kind, which
                 // is used here as the device id.
@@ -278,7 +278,7 @@ namespace HotFix
         {
             // With networking turned off, the scene goes straight to the main game without
             // connecting.
-            if (PublicConst.bUseNet == true)
+            if (PublicConst.bUseNet)
             {
                 NetEngine.TcpSocket.Instance.Connect(HotFixPublicConst.TcpUrl, HotFixPublicConst.nPort);
             }

@@ -30,10 +30,10 @@ namespace HotFix
 
             for (int i = 0; i < ltS.Count; i++)
             {
-                var aHotFixTuoXieItem = new HotFixShuItem(Singleton<ResouceLoadManager>.Instance.LoadObj("Assets/Art/pgbundle/UI/package_hotfix_chuangguan/ShuItem.prefab", m_aShuContent.transform).transform);
+                var aHotFixShuItem = new HotFixShuItem(Singleton<ResouceLoadManager>.Instance.LoadObj("Assets/Art/pgbundle/UI/package_hotfix_chuangguan/ShuItem.prefab", m_aShuContent.transform).transform);
 
-                aHotFixTuoXieItem.SetData(ltS[i]);
-                m_ltHotFixShuItem.Add(aHotFixTuoXieItem);
+                aHotFixShuItem.SetData(ltS[i]);
+                m_ltHotFixShuItem.Add(aHotFixShuItem);
 
             }
         }

@@ -110,30 +110,30 @@ namespace HotFix
             nLv = Singleton<GameData>.Instance.GetSkillLvBySN(m_aSkillData.m_nSN);
             m_aSkillCard_LV.text = nLv.ToString();
             nCardNum = Singleton<GameData>.Instance.GetSkillCardNumBySN(m_aSkillData.m_nSN);
-            var num1 = 0;
+            var nNeedCardNum = 0;
             // Each quality has its own upgrade table indexed by level minus one; level 1 reads
             // entry 0, and a level of 0 or above the table length would throw. A quality outside
-            // these four leaves num1 at 0.
+            // these four leaves nNeedCardNum at 0.
             switch (m_aSkillData.m_eQuality)
             {
                 case T_Quality.GENERAL:
-                    num1 = Singleton<GameRunTimeData>.Instance.m_aConfigSkillHeroData.ltQua1PuTongSkillLvUpCardNumAndGold[nLv - 1].m_nKey;
+                    nNeedCardNum = Singleton<GameRunTimeData>.Instance.m_aConfigSkillHeroData.ltQua1PuTongSkillLvUpCardNumAndGold[nLv - 1].m_nKey;
                     break;
                 case T_Quality.RARE:
-                    num1 = Singleton<GameRunTimeData>.Instance.m_aConfigSkillHeroData.ltQua1XiYouSkillLvUpCardNumAndGold[nLv - 1].m_nKey;
+                    nNeedCardNum = Singleton<GameRunTimeData>.Instance.m_aConfigSkillHeroData.ltQua1XiYouSkillLvUpCardNumAndGold[nLv - 1].m_nKey;
                     break;
                 case T_Quality.EPIC:
-                    num1 = Singleton<GameRunTimeData>.Instance.m_aConfigSkillHeroData.ltQua1ShiShiSkillLvUpCardNumAndGold[nLv - 1].m_nKey;
+                    nNeedCardNum = Singleton<GameRunTimeData>.Instance.m_aConfigSkillHeroData.ltQua1ShiShiSkillLvUpCardNumAndGold[nLv - 1].m_nKey;
                     break;
                 case T_Quality.LEGEND:
-                    num1 = Singleton<GameRunTimeData>.Instance.m_aConfigSkillHeroData.ltQua1ChuanShuoSkillLvUpCardNumAndGold[nLv - 1].m_nKey;
+                    nNeedCardNum = Singleton<GameRunTimeData>.Instance.m_aConfigSkillHeroData.ltQua1ChuanShuoSkillLvUpCardNumAndGold[nLv - 1].m_nKey;
                     break;
 
             }
-            m_aSkillCard_CardNumber.text = nCardNum.ToString()+"/"+num1.ToString();
+            m_aSkillCard_CardNumber.text = nCardNum.ToString()+"/"+nNeedCardNum.ToString();
             // Integer division is avoided by the float cast, so 3 owned of 5 needed gives 0.6.
-            // With num1 at 0 this yields infinity or NaN instead of throwing.
-            m_aSkillCard_NumSlider.value = (float)nCardNum / num1;
+            // With nNeedCardNum at 0 this yields infinity or NaN instead of throwing.
+            m_aSkillCard_NumSlider.value = (float)nCardNum / nNeedCardNum;
             // These overrides run after the card count and slider are set, so they change only the
             // description and the breakthrough check, not the upgrade cost shown.
             if (PublicConst.m_eCurSceneType==T_CopeSceneType.BreakSkill

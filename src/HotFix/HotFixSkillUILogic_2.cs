@@ -89,7 +89,7 @@ namespace HotFix
             m_aLoopScrollSkillCard = Find("Left_LoopScroll", null).GetComponent<LoopScrollRect>();
             // When a drag starts, the selection highlight is hidden, because scrolling recycles
             // the cell that holds it.
-            m_aLoopScrollSkillCard.OnBeginDragEvent = OnValueChangedEvent;
+            m_aLoopScrollSkillCard.OnBeginDragEvent = OnBeginDragEvent;
             //技能栏按钮
             HotFixMiniSkillButton aHotFixMiniSkillButton = new HotFixMiniSkillButton(Find("Skill_1_Button", null));
             m_lShangZhenSkill.Add(aHotFixMiniSkillButton);
@@ -219,10 +219,10 @@ namespace HotFix
             m_aCurSkill_ShengJiNeedGold.text = ltShengJiNeed[0].ToString();
             //小卡牌碎片个数        
             m_aCurSkill_CardNumber.text = (Singleton<GameData>.Instance.GetSkillCardNumBySN(sn)).ToString() + "/" + ltShengJiNeed[1].ToString();
-            // Both operands are float, so this is a real ratio. For example, 6 shards against a
+            // The need is a float, so this is a real ratio. For example, 6 shards against a
             // need of 10 gives 0.6. If the need is 0, the result is infinity or NaN, not an
             // exception.
-            m_aCurSkill_NumSlider.value = (float)(Singleton<GameData>.Instance.GetSkillCardNumBySN(sn) / ltShengJiNeed[1]);
+            m_aCurSkill_NumSlider.value = Singleton<GameData>.Instance.GetSkillCardNumBySN(sn) / ltShengJiNeed[1];
             SetCurSkill_ButtonShangZhenInteractable_2(sn);
             SetCurSkill_ButtonShengJiOrTuPoActive_2(sn);
             SetTianFuData_2(sn);
@@ -654,7 +654,7 @@ namespace HotFix
             }
             Close();
         }
-        private void OnValueChangedEvent(bool temp)
+        private void OnBeginDragEvent(bool temp)
         {
             if (m_aCurSelectSkill == null)
             {
@@ -888,7 +888,7 @@ namespace HotFix
             m_aCurSkill_ShengJiNeedGold.text = ltShengJiNeed[0].ToString();
             //小卡牌碎片个数        
             m_aCurSkill_CardNumber.text = (Singleton<GameData>.Instance.GetSkillCardNumBySN(m_aCurSelectSkill.m_nSN)).ToString() + "/" + ltShengJiNeed[1].ToString();
-            m_aCurSkill_NumSlider.value = (float)(Singleton<GameData>.Instance.GetSkillCardNumBySN(m_aCurSelectSkill.m_nSN) / ltShengJiNeed[1]);
+            m_aCurSkill_NumSlider.value = Singleton<GameData>.Instance.GetSkillCardNumBySN(m_aCurSelectSkill.m_nSN) / ltShengJiNeed[1];
             SetCurSkill_ButtonShangZhenInteractable();
             SetCurSkill_ButtonShengJiOrTuPoActive();
             SetTianFuData();
@@ -1337,7 +1337,7 @@ namespace HotFix
             // popup opens so the player picks a slot.
             if (n == 0)
             {
-                if (!(m_lShangZhenSkill[n].m_aSkillData == null))
+                if (m_lShangZhenSkill[n].m_aSkillData != null)
                 {
                     //弹开技能换位界面
                     m_aCurSkillGroup_Skill.SetActive(false);

@@ -39,8 +39,8 @@ namespace HotFix
             m_atop_ButtonBack.onClick.RemoveAllListeners();
             m_atop_ButtonBack.onClick.AddListener(Ontop_ButtonBackClickEvent);
             m_aJinbi_TextNumber = Find("Jinbi_TextNumber").GetComponent<Text>();
-            m_aShuXing_Content = (GameObject)(Find("ShuXing_Content").gameObject);
-            m_aCaiLiao_Content = (GameObject)(Find("CaiLiao_Content").gameObject);
+            m_aShuXing_Content = Find("ShuXing_Content").gameObject;
+            m_aCaiLiao_Content = Find("CaiLiao_Content").gameObject;
             m_abottom_tupo = Find("bottom_tupo").GetComponent<Button>();
             HotFixTools.ButtonAddListener(m_abottom_tupo, OnBottom_tupoClickEvent);
         }
@@ -173,22 +173,18 @@ namespace HotFix
             switch (aSkillBreak.m_eRandom_SkillType)
             {
                 case T_Random_SkillType.Skill1:
-                    BreakSkillUpItem aaa = Singleton<GameRunTimeData>.Instance.m_aConfigSkillHeroData._LtBreakSkill1[nBreakLv];
-                    SetCaiLiao(aaa);
+                    SetCaiLiao(Singleton<GameRunTimeData>.Instance.m_aConfigSkillHeroData._LtBreakSkill1[nBreakLv]);
                     break;
                 case T_Random_SkillType.Skill2:
-                    BreakSkillUpItem bbb = Singleton<GameRunTimeData>.Instance.m_aConfigSkillHeroData._LtBreakSkill2[nBreakLv];
-                    SetCaiLiao(bbb);
+                    SetCaiLiao(Singleton<GameRunTimeData>.Instance.m_aConfigSkillHeroData._LtBreakSkill2[nBreakLv]);
                     break;
                 case T_Random_SkillType.Skill3:
-                    BreakSkillUpItem ccc = Singleton<GameRunTimeData>.Instance.m_aConfigSkillHeroData._LtBreakSkill3[nBreakLv];
-                    SetCaiLiao(ccc);
+                    SetCaiLiao(Singleton<GameRunTimeData>.Instance.m_aConfigSkillHeroData._LtBreakSkill3[nBreakLv]);
                     break;
                 case T_Random_SkillType.Default:
                     break;
                 case T_Random_SkillType.Max:
-                    BreakSkillUpItem ddd = Singleton<GameRunTimeData>.Instance.m_aConfigSkillHeroData._LtBreakSkill4[nBreakLv];
-                    SetCaiLiao(ddd);
+                    SetCaiLiao(Singleton<GameRunTimeData>.Instance.m_aConfigSkillHeroData._LtBreakSkill4[nBreakLv]);
                     break;
                 default:
                     break;
@@ -270,8 +266,8 @@ namespace HotFix
                     }
                     else
                     {
-                        string sss = MyTools.GetCharacterBreakAttribute(aBreakSkillUpData.ltAddBaseCharacterAttribute);
-                        m_aHotFixSkillBreakShuXing.SetData(sss, false, 0, aBreakSkillUpData.m_fAddBaseCharacterAttribute);
+                        string strAttribute = MyTools.GetCharacterBreakAttribute(aBreakSkillUpData.ltAddBaseCharacterAttribute);
+                        m_aHotFixSkillBreakShuXing.SetData(strAttribute, false, 0, aBreakSkillUpData.m_fAddBaseCharacterAttribute);
                     }
                 }
                 else
@@ -283,12 +279,12 @@ namespace HotFix
                         s.transform.SetParent(m_aShuXing_Content.transform);
                         s.transform.localScale = Vector3.one;
                         m_aHotFixSkillBreakShuXing = new HotFixSkillBreakShuXing(s.transform);
-                        int cccc = Singleton<GameData>.Instance.GetCurrentSoltNumBySN_AND_BreakLv(nSN,nBreakLv);
+                        int nCurSoltNum = Singleton<GameData>.Instance.GetCurrentSoltNumBySN_AND_BreakLv(nSN,nBreakLv);
                         // At break level 1 the row shows the slots still open, as max minus
                         // current. For example, with a max of 5 and 2 current it shows 3. At other
                         // levels it shows nSolt from the level data.
-                        m_aHotFixSkillBreakShuXing.SetData("天赋槽位", true, cccc,
-                            nBreakLv == 1? aSkillData.nSoltMaxNum - cccc : aBreakSkillUpData.nSolt);
+                        m_aHotFixSkillBreakShuXing.SetData("天赋槽位", true, nCurSoltNum,
+                            nBreakLv == 1? aSkillData.nSoltMaxNum - nCurSoltNum : aBreakSkillUpData.nSolt);
                     }
                 }
             }

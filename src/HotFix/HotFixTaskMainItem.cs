@@ -91,7 +91,7 @@ namespace HotFix
         {
             m_aTaskData = a as TaskData;
             DesignTaskData aTaskData = Singleton<GameRunTimeData>.Instance.GetDesignDataBaseBySN<DesignTaskData>(T_DesignData.Task, m_aTaskData.sn);
-            float fValue = (float)m_aTaskData.m_nCurCount / (float)aTaskData.nFinishCondition_Count;
+            float fValue = (float)m_aTaskData.m_nCurCount / aTaskData.nFinishCondition_Count;
             SetData(aTaskData.name, fValue, m_aTaskData.bFinish, m_aTaskData.sn, m_aTaskData.bReceive);
         }
     }

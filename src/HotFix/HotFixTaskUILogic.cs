@@ -46,12 +46,12 @@ namespace HotFix
             m_ltToggle[1] = Find("ToggleGroup_Main").GetComponent<Toggle>();
             HotFixTools.ToggleAddlistener(m_ltToggle[0], OnToggleGroup_EveryDayValueChanged);
             HotFixTools.ToggleAddlistener(m_ltToggle[1], OnToggleGroup_ToggleGroup_Main);
-            m_aEveryDay_Content = (GameObject)(Find("EveryDay_Content").gameObject);
-            m_aTask_EveryDay = (GameObject)(Find("Task_EveryDay").gameObject);
+            m_aEveryDay_Content = Find("EveryDay_Content").gameObject;
+            m_aTask_EveryDay = Find("Task_EveryDay").gameObject;
             m_aBaoXiang_JinDu = Find("BaoXiang_JinDu").GetComponent<Text>();
             m_aBaoXiang_ButtonLingjiang = Find("BaoXiang_ButtonLingjiang").GetComponent<Button>();
             HotFixTools.ButtonAddListener(m_aBaoXiang_ButtonLingjiang, OnBaoXiang_ButtonLingjiangClick);
-            m_aTask_Main = (GameObject)(Find("Task_Main").gameObject);
+            m_aTask_Main = Find("Task_Main").gameObject;
             m_aMain_View = Find("Main_View").GetComponent<LoopScrollRect>();
             
             

@@ -155,9 +155,7 @@ namespace HotFix
                     iconPath_2 += ((int)m_ltSpecialBuffData[i].m_eQuality + 1).ToString();
                     m_ltHotFixTianFuTalentItem.Add(aHotFixTianFuTalentItem);
 
-                    // num %= num sets num to 0, so this loop runs at most once per added icon, and
-                    // only while the count is above eight.
-                    for (int num = m_ltHotFixTianFuTalentItem.Count; num > 8; num %= num)
+                    if (m_ltHotFixTianFuTalentItem.Count > 8)
                     {
                         NewLineEvent?.Invoke();
                     }

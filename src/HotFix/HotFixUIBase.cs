@@ -117,8 +117,7 @@ namespace HotFix
         {
             // The loaded object is used without a null check, so a bad UI_PATH throws on the next
             // line.
-            GameObject aGameObj = Singleton<ResouceLoadManager>.Instance.LoadObj(UI_PATH, null);
-            m_UIObj = aGameObj;
+            m_UIObj = Singleton<ResouceLoadManager>.Instance.LoadObj(UI_PATH, null);
             m_UIObj.transform.SetParent(HotFixSingleton<HotFixUIManager>.Instance.GetUILevelParent(m_eLevel), false);
             m_UIObj.transform.localPosition = Vector3.zero;
             m_UIObj.transform.localScale = Vector3.one;
