@@ -11,7 +11,7 @@ using Xunit;
 public abstract class World : IDisposable
 {
     /// <summary>The test's own folder for the player's prefs and saves: each test starts with none.</summary>
-    protected readonly string m_strDir = Directory.CreateTempSubdirectory("hotfix-tests").FullName;
+    private readonly string m_strDir = Directory.CreateTempSubdirectory("hotfix-tests").FullName;
 
     protected World()
     {
